@@ -1,0 +1,6 @@
+namespace Common.Exceptions {
+    public class IllegalArgumentException : RuntimeException
+    {
+        public IllegalArgumentException(string message) : base(message){}
+    }
+}

@@ -1,0 +1,9 @@
+namespace Common.Exceptions
+{
+    public class IllegalFormatException : RuntimeException
+    {
+        public IllegalFormatException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Common.Exceptions {
+    public class MissingResourceException : RuntimeException
+    {
+        public MissingResourceException(string message) : base(message)
+        {
+        }
+    }
+}

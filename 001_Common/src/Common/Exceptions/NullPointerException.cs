@@ -1,0 +1,9 @@
+namespace Common.Exceptions
+{
+    public class NullPointerException : RuntimeException
+    {
+        public NullPointerException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace Common.Exceptions
+{
+    public class RuntimeException : Exception {
+        public RuntimeException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Common.Exceptions
+{
+    public class SQLException : RuntimeException
+    {
+        public SQLException(string message) : base(message)
+        {
+        }
+    }
+}

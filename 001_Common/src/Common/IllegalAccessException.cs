@@ -1,0 +1,9 @@
+namespace Common.Exceptions
+{
+    public class IllegalAccessException : RuntimeException
+    {
+        public IllegalAccessException(string message) : base(message)
+        {
+        }
+    }
+}
