@@ -195,7 +195,7 @@ namespace Common.Graph
 					}
 					for (int i = 0; i < additionalLines.AdditionalHorizontalLines.Count; i++)
 					{
-						axisY = (float)(axisYAxis - (axisYAxisHeight * additionalLines.AdditionalHorizontalLines[i] / axisYMax));
+						axisY = (float)(axisYAxis - (axisYAxisHeight * (additionalLines.AdditionalHorizontalLines[i] - graphParameter.YMin) / axisYMax));
 						g.DrawLine(additionalLines.AdditionalHorizontalLinesPens[i], axisXAxisWidth, axisY
 							, axisXAxisHeight, axisY);
 					}
