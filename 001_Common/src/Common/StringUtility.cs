@@ -42,6 +42,7 @@ namespace Common.Utilitys
                 if (-1 == index)
                 {
                     list.Add(str);
+                    break;
                 }
                 else if (index != 0)
                 {
