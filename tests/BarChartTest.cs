@@ -22,6 +22,15 @@ namespace Common.Tests
             return new GraphParameter3 { YMin = 0, YMax = 10, YInterval = 2 };
         }
 
+        /// <summary>
+        /// The column of a bar's vertical line: the fullest one under its ticks, left of its value texts
+        /// </summary>
+        private static int BarColumn(List<Point> points)
+        {
+            int left = points.Min(p => p.X);
+            return points.Where(p => p.X <= left + 5).GroupBy(p => p.X).OrderByDescending(c => c.Count()).First().Key;
+        }
+
         [Fact]
         public void PlotsNamedBarsWithUpperCenterAndLowerValues()
         {
@@ -34,8 +43,8 @@ namespace Common.Tests
 
                 List<Point> red = ChartImage.Find(picture.Image, Color.Red);
                 List<Point> blue = ChartImage.Find(picture.Image, Color.Blue);
-                int redX = red.GroupBy(p => p.X).OrderByDescending(c => c.Count()).First().Key;
-                int blueX = blue.GroupBy(p => p.X).OrderByDescending(c => c.Count()).First().Key;
+                int redX = BarColumn(red);
+                int blueX = BarColumn(blue);
                 Assert.True(redX < blueX);
 
                 // the red bar runs from the line at 2 to the line at 8, its center tick at 5

@@ -1,5 +1,9 @@
 using System.Collections.Generic;
 using System.Drawing;
+using Xunit;
+
+// Windows Forms and GDI+ under Mono draw from one thread at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Common.Tests
 {
