@@ -135,6 +135,7 @@ namespace Common.Tests
 
                 DateTime[] dates = { new DateTime(2026, 1, 1), new DateTime(2026, 1, 2) };
                 GraphParameter2 dateParameter = Scale(new GraphParameter2());
+                dateParameter.XIntervalDateTime = 1;
                 Assert.False(chart.PlotBottomXAxisChart(picture, dates, new List<double[]> { V }, RedPen(), dateParameter, null));
                 dateParameter.XIntervalDateTime = 0;
                 Assert.False(chart.PlotBottomXAxisChart(picture, new DateTime[] { dates[0], dates[1], dates[1] }, new List<int[]> { new int[] { 10, 0, 10 } }, RedPen(), dateParameter, null));
