@@ -98,6 +98,13 @@ namespace Common.Tests
                 Assert.True(new LineChart().PlotBottomXAxisChart(picture, 0, 5,
                     new List<int[]> { new int[] { 10, 0, 10 } }, RedPen(), Scale(new GraphParameter()), Lines(true)));
                 AssertV(picture, true);
+
+                // a shorter series is drawn up to its own last value
+                Assert.True(new LineChart().PlotBottomXAxisChart(picture, 0, 2,
+                    new List<int[]> { new int[] { 1, 5, 9, 3, 7, 2 }, new int[] { 8, 4, 6 } },
+                    new List<Pen> { Pens.Red, Pens.Blue }, Scale(new GraphParameter()), null));
+                Assert.NotEmpty(ChartImage.Find(picture.Image, Color.Red));
+                Assert.NotEmpty(ChartImage.Find(picture.Image, Color.Blue));
             }
         }
 

@@ -787,7 +787,7 @@ namespace Common.Graph
                 // start plot data
                 for (int j = 0; j < yData.Count; j++)
                 {
-                    for (int k = 1; k < xData.Count; k++)
+                    for (int k = 1; k < yData[j].Length; k++)
                     {
                         Double x1Value = xData[k - 1];
                         Double x2Value = xData[k];
