@@ -13,6 +13,7 @@ namespace Common.Tests
             Assert.Equal(new[] { "-", "a", "" }, StringUtility.Split(",a,", ",", "-"));
             Assert.Equal(new[] { "a", "b" }, StringUtility.Split("a::b", "::", "-"));
             Assert.Equal(new[] { "a", "" }, StringUtility.Split("a::", "::", "-"));
+            Assert.Equal(new[] { "a,b" }, StringUtility.Split("a,b", "", "-"));
             Assert.Null(StringUtility.Split(null, ",", "-"));
             Assert.Null(StringUtility.Split("a", null, "-"));
 

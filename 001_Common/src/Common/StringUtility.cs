@@ -39,7 +39,7 @@ namespace Common.Utilitys
             do
             {
                 index = str.IndexOf(sep);
-                if (-1 == index)
+                if (-1 == index || sep.Length == 0)
                 {
                     list.Add(str);
                     break;
