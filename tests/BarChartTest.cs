@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
@@ -61,6 +62,11 @@ namespace Common.Tests
                 int blueBottom = blue.Where(p => p.X == blueX).Max(p => p.Y);
                 Assert.InRange(blueTop - (ticks[0] + 2 * rowsPerValue), -1, 1);
                 Assert.InRange(blueBottom - (ticks[2] - 2 * rowsPerValue), -1, 1);
+
+                // drawing again releases the previous image
+                Image previous = picture.Image;
+                Assert.True(new BarChart().PlotBarChart(picture, Units, ChartPens, Parameter(), lines));
+                Assert.Throws<ArgumentException>(() => previous.Width);
             }
         }
 

@@ -61,6 +61,14 @@ namespace Common.Tests
                 double rowsPerPrice = (row90 - row104) / 14.0;
                 Assert.InRange(rising.Min(p => p.Y) - (row90 - 12 * rowsPerPrice), -1, 1);
                 Assert.InRange(falling.Max(p => p.Y) - (row90 - 2 * rowsPerPrice), -1, 1);
+
+                // six days labelled every second day: the last day's grid line runs through the last candle
+                GraphParameter2 parameter = Parameter();
+                parameter.XIntervalDateTime = 2;
+                parameter.XAxisScaleLinePen = Pens.Lime;
+                List<IFourPricesData> days = Enumerable.Range(1, 6).Select(d => (IFourPricesData)new Candle(d, 92, 102, 90, 100)).ToList();
+                Assert.True(new CandleChart().PlotBottomXAxisChart(picture, days, Color.Red, Color.Blue, parameter, null));
+                Assert.InRange(ChartImage.Find(picture.Image, Color.Red).Max(p => p.X) - ChartImage.Find(picture.Image, Color.Lime).Max(p => p.X), 0, 3);
             }
         }
 

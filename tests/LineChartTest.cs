@@ -68,6 +68,15 @@ namespace Common.Tests
             }
         }
 
+        /// <summary>
+        /// The red series ends on the last grid line in blue, the one of the last date.
+        /// </summary>
+        private static void AssertEndsOnLastGridLine(PictureBox picture)
+        {
+            int end = ChartImage.Find(picture.Image, Color.Red).Max(p => p.X);
+            Assert.InRange(ChartImage.Find(picture.Image, Color.Blue).Max(p => p.X) - end, -1, 1);
+        }
+
         [Fact]
         public void PlotsDoubleSeriesWithAdditionalLines()
         {
@@ -123,6 +132,15 @@ namespace Common.Tests
                 parameter.XDataType = GraphParameter2.X_DATA_TYPE.HOURS;
                 Assert.True(new LineChart().PlotBottomXAxisChart(picture, dates, new List<int[]> { new int[] { 10, 0, 10 } }, RedPen(), parameter, Lines(false)));
                 AssertV(picture, false);
+
+                // eight days labelled every third day: the series spans the axis up to the last day's grid line
+                DateTime[] days = Enumerable.Range(0, 8).Select(d => dates[0].AddDays(d)).ToArray();
+                parameter.XIntervalDateTime = 3;
+                parameter.XAxisScaleLinePen = Pens.Blue;
+                Assert.True(new LineChart().PlotBottomXAxisChart(picture, days, new List<double[]> { Enumerable.Repeat(5.0, 8).ToArray() }, RedPen(), parameter, null));
+                AssertEndsOnLastGridLine(picture);
+                Assert.True(new LineChart().PlotBottomXAxisChart(picture, days, new List<int[]> { Enumerable.Repeat(5, 8).ToArray() }, RedPen(), parameter, null));
+                AssertEndsOnLastGridLine(picture);
             }
             Assert.Equal("HH:mm", GraphParameter2.GetDateTimeFormat(GraphParameter2.X_DATA_TYPE.HOURS));
             Assert.Equal("yyyy/MM/dd", GraphParameter2.GetDateTimeFormat(GraphParameter2.X_DATA_TYPE.DAYS));

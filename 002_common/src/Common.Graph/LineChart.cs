@@ -38,13 +38,17 @@ namespace Common.Graph
 
             if (graphParameter == null) return false;
 
+            Graphics graph = null;
             try
             {
                 // initialize the graph
                 picture.Refresh();
+                Image oldImage = picture.Image;
                 picture.Image = new Bitmap(picture.Width, picture.Height);
+                // release the previous chart
+                if (oldImage != null) oldImage.Dispose();
                 // create graphic drawing object
-                Graphics graph = Graphics.FromImage(picture.Image);
+                graph = Graphics.FromImage(picture.Image);
                 // size for graph title, x axis title and y axis title
                 SizeF graphTitleSize = graph.MeasureString(graphParameter.GraphTitle, graphParameter.GraphTitleFont);
                 // draw graph title
@@ -208,6 +212,10 @@ namespace Common.Graph
                 Debug.WriteLine(e.Message);
                 return false;
             }
+            finally
+            {
+                if (graph != null) graph.Dispose();
+            }
             return true;
         }
 
@@ -226,13 +234,17 @@ namespace Common.Graph
 
             if (graphParameter == null) return false;
 
+            Graphics graph = null;
             try
             {
                 // initialize the graph
                 picture.Refresh();
+                Image oldImage = picture.Image;
                 picture.Image = new Bitmap(picture.Width, picture.Height);
+                // release the previous chart
+                if (oldImage != null) oldImage.Dispose();
                 // create graphic drawing object
-                Graphics graph = Graphics.FromImage(picture.Image);
+                graph = Graphics.FromImage(picture.Image);
                 // size for graph title, x axis title and y axis title
                 SizeF graphTitleSize = graph.MeasureString(graphParameter.GraphTitle, graphParameter.GraphTitleFont);
                 // draw graph title
@@ -244,7 +256,7 @@ namespace Common.Graph
                 // calculate x axis scale texts
                 List<String> xAxisScaleList = new List<String>();
                 String xFormat = GraphParameter2.GetDateTimeFormat(graphParameter.XDataType);
-                int intervals = xData.Length / graphParameter.XIntervalDateTime + 1;
+                int intervals = (xData.Length + graphParameter.XIntervalDateTime - 2) / graphParameter.XIntervalDateTime + 1;
                 int actIntervals = 0;
 
                 for (int i = 0; i < xData.Length; i += graphParameter.XIntervalDateTime)
@@ -307,7 +319,7 @@ namespace Common.Graph
                 float postAxisHeightBottom = picture.Image.Height - XScaleSize2.Height - 1 - XScaleSize2.Height - 1 - YScaleSize2.Height / 2;
                 float postAxisWidth = heightBottomPos - widRightPos;
                 float postAxisHeight = postAxisHeightBottom - widLeftPos;
-                int xDataRange = xData.Length;
+                int xDataRange = xData.Length - 1;
                 Double yDataRange = graphParameter.YMax - graphParameter.YMin;
 
                 // draw chart border
@@ -338,7 +350,7 @@ namespace Common.Graph
                     graph.DrawLine(graphParameter.XAxisScaleLinePen, tmpXPosition, widLeftPos, tmpXPosition, postAxisHeightBottom);
                     graph.DrawLine(graphParameter.XAxisScalePen, tmpXPosition, widLeftPos, tmpXPosition, widLeftPos + graphParameter.AxisScaleLength);
                     graph.DrawLine(graphParameter.XAxisScalePen, tmpXPosition, postAxisHeightBottom - graphParameter.AxisScaleLength, tmpXPosition, postAxisHeightBottom);
-                    tmpXPosition += XscaleDist * graphParameter.XIntervalDateTime;
+                    tmpXPosition = Math.Min(tmpXPosition + XscaleDist * graphParameter.XIntervalDateTime, heightBottomPos);
                 }
 
                 // reset position for y sacle text
@@ -403,6 +415,10 @@ namespace Common.Graph
                 Debug.WriteLine(e.Message);
                 return false;
             }
+            finally
+            {
+                if (graph != null) graph.Dispose();
+            }
             return true;
         }
 
@@ -431,13 +447,17 @@ namespace Common.Graph
 
             if (graphParameter == null) return false;
 
+            Graphics graph = null;
             try
             {
                 // initialize the graph
                 picture.Refresh();
+                Image oldImage = picture.Image;
                 picture.Image = new Bitmap(picture.Width, picture.Height);
+                // release the previous chart
+                if (oldImage != null) oldImage.Dispose();
                 // create graphic drawing object
-                Graphics graph = Graphics.FromImage(picture.Image);
+                graph = Graphics.FromImage(picture.Image);
                 // size for graph title, x axis title and y axis title
                 SizeF graphTitleSize = graph.MeasureString(graphParameter.GraphTitle, graphParameter.GraphTitleFont);
                 // draw graph title
@@ -601,6 +621,10 @@ namespace Common.Graph
                 Debug.WriteLine(e.Message);
                 return false;
             }
+            finally
+            {
+                if (graph != null) graph.Dispose();
+            }
             return true;
         }
 
@@ -640,13 +664,17 @@ namespace Common.Graph
                 xData.Add(xDataStart + xDataIncrement * i);
             }
 
+            Graphics graph = null;
             try
             {
                 // initialize the graph
                 picture.Refresh();
+                Image oldImage = picture.Image;
                 picture.Image = new Bitmap(picture.Width, picture.Height);
+                // release the previous chart
+                if (oldImage != null) oldImage.Dispose();
                 // create graphic drawing object
-                Graphics graph = Graphics.FromImage(picture.Image);
+                graph = Graphics.FromImage(picture.Image);
                 // size for graph title, x axis title and y axis title
                 SizeF graphTitleSize = graph.MeasureString(graphParameter.GraphTitle, graphParameter.GraphTitleFont);
                 // draw graph title
@@ -811,6 +839,10 @@ namespace Common.Graph
                 Debug.WriteLine(e.Message);
                 return false;
             }
+            finally
+            {
+                if (graph != null) graph.Dispose();
+            }
             return true;
         }
 
@@ -830,13 +862,17 @@ namespace Common.Graph
 
             if (graphParameter == null) return false;
 
+            Graphics graph = null;
             try
             {
                 // initialize the graph
                 picture.Refresh();
+                Image oldImage = picture.Image;
                 picture.Image = new Bitmap(picture.Width, picture.Height);
+                // release the previous chart
+                if (oldImage != null) oldImage.Dispose();
                 // create graphic drawing object
-                Graphics graph = Graphics.FromImage(picture.Image);
+                graph = Graphics.FromImage(picture.Image);
                 // size for graph title, x axis title and y axis title
                 SizeF graphTitleSize = graph.MeasureString(graphParameter.GraphTitle, graphParameter.GraphTitleFont);
                 // draw graph title
@@ -848,7 +884,7 @@ namespace Common.Graph
                 // calculate x axis scale texts
                 List<String> xAxisScaleList = new List<String>();
                 String xFormat = GraphParameter2.GetDateTimeFormat( graphParameter.XDataType);
-                int intervals = xData.Length / graphParameter.XIntervalDateTime + 1;
+                int intervals = (xData.Length + graphParameter.XIntervalDateTime - 2) / graphParameter.XIntervalDateTime + 1;
                 int actIntervals = 0;
 
                 for (int i = 0; i < xData.Length; i += graphParameter.XIntervalDateTime)
@@ -910,7 +946,7 @@ namespace Common.Graph
                 float postAxisHeightBottom = picture.Image.Height - XScaleSize2.Height - 1 - XScaleSize2.Height - 1 - YScaleSize2.Height/2;
                 float postAxisWidth = heightBottomPos - widRightPos;
                 float postAxisHeight = postAxisHeightBottom - widLeftPos;
-                int xDataRange = xData.Length;
+                int xDataRange = xData.Length - 1;
                 Double yDataRange = graphParameter.YMax - graphParameter.YMin;
 
                 // draw chart border
@@ -941,7 +977,7 @@ namespace Common.Graph
                     graph.DrawLine(graphParameter.XAxisScaleLinePen, tmpXPosition, widLeftPos, tmpXPosition, postAxisHeightBottom);
                     graph.DrawLine(graphParameter.XAxisScalePen, tmpXPosition, widLeftPos, tmpXPosition, widLeftPos + graphParameter.AxisScaleLength);
                     graph.DrawLine(graphParameter.XAxisScalePen, tmpXPosition, postAxisHeightBottom - graphParameter.AxisScaleLength, tmpXPosition, postAxisHeightBottom);
-                    tmpXPosition += XscaleDist * graphParameter.XIntervalDateTime;
+                    tmpXPosition = Math.Min(tmpXPosition + XscaleDist * graphParameter.XIntervalDateTime, heightBottomPos);
                 }
 
                 // reset position for y sacle text
@@ -1005,6 +1041,10 @@ namespace Common.Graph
                 Debug.WriteLine(ToString() + ".PlotBottomXAxisChart() ");
                 Debug.WriteLine(e.Message);
                 return false;
+            }
+            finally
+            {
+                if (graph != null) graph.Dispose();
             }
             return true;
         }

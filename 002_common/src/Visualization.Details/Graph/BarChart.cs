@@ -41,13 +41,17 @@ namespace Common.Graph
             if (chartPens == null || chartPens.Count < barUniyList.Count) return false;
             if (graphParameter == null) return false;
 
+            Graphics graphics = null;
             try
             {
                 picture.Refresh();
                 //Creat pixel image.
+                Image oldImage = picture.Image;
                 picture.Image = new Bitmap(picture.Width, picture.Height);
+                //Release the previous pixel image.
+                if (oldImage != null) oldImage.Dispose();
                 //Plotting with pixel image.
-                Graphics graphics = Graphics.FromImage(picture.Image);
+                graphics = Graphics.FromImage(picture.Image);
                 //Measure title size.
                 SizeF titleSize = graphics.MeasureString(graphParameter.GraphTitle, graphParameter.GraphTitleFont);
                 //Draw tile.
@@ -205,7 +209,7 @@ namespace Common.Graph
                     }
 
                     barLabelSize = graphics.MeasureString(xScaleList[val], graphParameter.XAxisScaleFont);
-                    graphics.DrawString(xScaleList[val], graphParameter.YAxisScaleFont,
+                    graphics.DrawString(xScaleList[val], graphParameter.XAxisScaleFont,
                         graphParameter.XAxisScalePen.Brush,
                         currentX, yPlotBottom + 2.0f);
                     if (xScaleWidth < barLabelSize.Width)
@@ -220,6 +224,10 @@ namespace Common.Graph
                 System.Diagnostics.Debug.WriteLine(ToString() + ".PlotBottomXAxisChart() ");
                 System.Diagnostics.Debug.WriteLine(e.Message);
                 return false;
+            }
+            finally
+            {
+                if (graphics != null) graphics.Dispose();
             }
             return true;
         }

@@ -41,13 +41,16 @@ namespace Common.Graph
 			if (graphParameter == null) return false;
 
 			#endregion
+			Graphics g = null;
 			try
 			{
 				#region 描画の初期化
 
 				picture.Refresh();
+				Image oldImage = picture.Image;
 				picture.Image = new Bitmap(picture.Width, picture.Height);
-				Graphics g = Graphics.FromImage(picture.Image);
+				if (oldImage != null) oldImage.Dispose();
+				g = Graphics.FromImage(picture.Image);
 
 				#endregion
 
@@ -64,7 +67,7 @@ namespace Common.Graph
 
 				List<string> xaxis = new List<string>();
 				string format = GraphParameter2.GetDateTimeFormat(graphParameter.XDataType);
-				int num = data.Count / graphParameter.XIntervalDateTime + 1;
+				int num = (data.Count + graphParameter.XIntervalDateTime - 2) / graphParameter.XIntervalDateTime + 1;
 				int result = 0;
 				for (int i = 0; i < data.Count; i += graphParameter.XIntervalDateTime)
 				{
@@ -158,7 +161,7 @@ namespace Common.Graph
 					g.DrawLine(graphParameter.XAxisScalePen, axisX, axisXAxis, axisX, axisXAxis + graphParameter.AxisScaleLength);
 					g.DrawLine(graphParameter.XAxisScalePen, axisX, axisYAxis - graphParameter.AxisScaleLength, axisX, axisYAxis);
 
-					axisX += readlBodyWidth*graphParameter.XIntervalDateTime;
+					axisX = Math.Min(axisX + readlBodyWidth*graphParameter.XIntervalDateTime, (float)(axisXAxisWidth + 1 + halfRealBodyWidth) + readlBodyWidth*(count - 1));
 				}
 
 				axisX = 0;
@@ -287,6 +290,10 @@ namespace Common.Graph
 					}
 
 				}
+				positive.Dispose();
+				negative.Dispose();
+				white.Dispose();
+				black.Dispose();
 
 				#endregion
 			}
@@ -300,6 +307,10 @@ namespace Common.Graph
 				}
 #endif
 				return false;
+			}
+			finally
+			{
+				if (g != null) g.Dispose();
 			}
 
 			return true;
