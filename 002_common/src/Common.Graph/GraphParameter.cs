@@ -21,7 +21,7 @@ namespace Common.Graph
 
 		#endregion
 
-		#region Graph Title接触
+		#region Graph Title
 
 		private string graphTitle = string.Empty;
 		public virtual string GraphTitle
