@@ -75,12 +75,12 @@ namespace Common.Graph
                 }
                 yAxisScaleList.Add(graphParameter.YMax.ToString(graphParameter.YAxisScaleFormat));
 
-                // find the most loni data in yAxisScaleList, to determine the position of x axis title
-                SizeF XScaleSize2 = graph.MeasureString(xAxisScaleList[xAxisScaleList.Count - 1], graphParameter.XAxisScaleFont);
-                SizeF YScaleSize2 = graph.MeasureString(yAxisScaleList[yAxisScaleList.Count - 1], graphParameter.YAxisScaleFont);
-                if (YScaleSize2.Width < graph.MeasureString(yAxisScaleList[0], graphParameter.YAxisScaleFont).Width)
+                // find the longest data in yAxisScaleList, to determine the position of x axis title
+                SizeF xScaleSize = graph.MeasureString(xAxisScaleList[xAxisScaleList.Count - 1], graphParameter.XAxisScaleFont);
+                SizeF yScaleSize = graph.MeasureString(yAxisScaleList[yAxisScaleList.Count - 1], graphParameter.YAxisScaleFont);
+                if (yScaleSize.Width < graph.MeasureString(yAxisScaleList[0], graphParameter.YAxisScaleFont).Width)
                 {
-                    YScaleSize2 = graph.MeasureString(yAxisScaleList[0], graphParameter.YAxisScaleFont);
+                    yScaleSize = graph.MeasureString(yAxisScaleList[0], graphParameter.YAxisScaleFont);
                 }
 
                 // draw y axis title
@@ -92,33 +92,33 @@ namespace Common.Graph
                     graphTitleSize.Height + 1);
 
                 // calculate new position for x axis title and y axis title
-                float widLeftPos = graphTitleSize.Height + 1 + yAxisTitleSize.Height + 1 + YScaleSize2.Height / 2;
-                float widRightPos = YScaleSize2.Width + 1;
-                float heightBottomPos = picture.Image.Width - (XScaleSize2.Width / 2);
+                float yPlotTop = graphTitleSize.Height + 1 + yAxisTitleSize.Height + 1 + yScaleSize.Height / 2;
+                float xPlotLeft = yScaleSize.Width + 1;
+                float xPlotRight = picture.Image.Width - (xScaleSize.Width / 2);
                 // draw x axis title
                 graph.DrawString(
                     graphParameter.XAxisTitle,
                     graphParameter.XAxisTitleFont,
                     graphParameter.XAxisTitlePen.Brush,
-                    widRightPos + (heightBottomPos - widRightPos - xAxisTitleSize.Width) / 2,
-                    picture.Image.Height - XScaleSize2.Height);
+                    xPlotLeft + (xPlotRight - xPlotLeft - xAxisTitleSize.Width) / 2,
+                    picture.Image.Height - xScaleSize.Height);
 
                 // plota frame to put the whole graph within
-                float postAxisHeightBottom = picture.Image.Height - XScaleSize2.Height - 1 - XScaleSize2.Height - 1;
-                float postAxisWidth = heightBottomPos - widRightPos;
-                float postAxisHeight = postAxisHeightBottom - widLeftPos;
+                float yPlotBottom = picture.Image.Height - xScaleSize.Height - 1 - xScaleSize.Height - 1;
+                float postAxisWidth = xPlotRight - xPlotLeft;
+                float postAxisHeight = yPlotBottom - yPlotTop;
                 Double xDataRange = graphParameter.XMax - graphParameter.XMin;
                 Double yDataRange = graphParameter.YMax - graphParameter.YMin;
 
                 // draw chart border
-                graph.DrawLine(graphParameter.XAxisScalePen, widRightPos, widLeftPos, heightBottomPos, widLeftPos);
-                graph.DrawLine(graphParameter.XAxisScalePen, widRightPos, postAxisHeightBottom, heightBottomPos, postAxisHeightBottom);
-                graph.DrawLine(graphParameter.YAxisScalePen, widRightPos, widLeftPos, widRightPos, postAxisHeightBottom);
-                graph.DrawLine(graphParameter.YAxisScalePen, heightBottomPos, widLeftPos, heightBottomPos, postAxisHeightBottom);
+                graph.DrawLine(graphParameter.XAxisScalePen, xPlotLeft, yPlotTop, xPlotRight, yPlotTop);
+                graph.DrawLine(graphParameter.XAxisScalePen, xPlotLeft, yPlotBottom, xPlotRight, yPlotBottom);
+                graph.DrawLine(graphParameter.YAxisScalePen, xPlotLeft, yPlotTop, xPlotLeft, yPlotBottom);
+                graph.DrawLine(graphParameter.YAxisScalePen, xPlotRight, yPlotTop, xPlotRight, yPlotBottom);
 
                 // temporal x and y positions
-                float tmpXPosition = widRightPos;
-                float tmpYPosition = postAxisHeightBottom + 1;
+                float tmpXPosition = xPlotLeft;
+                float tmpYPosition = yPlotBottom + 1;
 
                 // scale result showing now
                 float yPosResultNow = picture.Image.Height;
@@ -135,15 +135,15 @@ namespace Common.Graph
                         graph.DrawString(curXScale, graphParameter.XAxisScaleFont, graphParameter.XAxisScalePen.Brush, tmpXPosition - (curXScaleSize.Width / 2), tmpYPosition);
                         xPosResultNow = tmpXPosition + (curXScaleSize.Width / 2) + 1;
                     }
-                    graph.DrawLine(graphParameter.XAxisScaleLinePen, tmpXPosition, widLeftPos, tmpXPosition, postAxisHeightBottom);
-                    graph.DrawLine(graphParameter.XAxisScalePen, tmpXPosition, widLeftPos, tmpXPosition, widLeftPos + graphParameter.AxisScaleLength);
-                    graph.DrawLine(graphParameter.XAxisScalePen, tmpXPosition, postAxisHeightBottom - graphParameter.AxisScaleLength, tmpXPosition, postAxisHeightBottom);
+                    graph.DrawLine(graphParameter.XAxisScaleLinePen, tmpXPosition, yPlotTop, tmpXPosition, yPlotBottom);
+                    graph.DrawLine(graphParameter.XAxisScalePen, tmpXPosition, yPlotTop, tmpXPosition, yPlotTop + graphParameter.AxisScaleLength);
+                    graph.DrawLine(graphParameter.XAxisScalePen, tmpXPosition, yPlotBottom - graphParameter.AxisScaleLength, tmpXPosition, yPlotBottom);
                     tmpXPosition += XscaleDist;
                 }
 
                 // reset position for y sacle text
                 tmpXPosition = 0;
-                tmpYPosition = postAxisHeightBottom - (YScaleSize2.Height / 2);
+                tmpYPosition = yPlotBottom - (yScaleSize.Height / 2);
 
                 // calculate scale distance
                 float YscaleDist = (float)(((Double)postAxisHeight * graphParameter.YInterval) / yDataRange);
@@ -158,9 +158,9 @@ namespace Common.Graph
                         graph.DrawString(curYScale, graphParameter.YAxisScaleFont, graphParameter.YAxisScalePen.Brush, tmpXPosition, tmpYPosition);
                         yPosResultNow = tmpYPosition - curYScaleSize.Height - 1;
                     }
-                    graph.DrawLine(graphParameter.YAxisScaleLinePen, widRightPos, tmpYPosition + (YScaleSize2.Height / 2), heightBottomPos, tmpYPosition + (YScaleSize2.Height / 2));
-                    graph.DrawLine(graphParameter.YAxisScalePen, widRightPos, tmpYPosition + (YScaleSize2.Height / 2), widRightPos + graphParameter.AxisScaleLength, tmpYPosition + (YScaleSize2.Height / 2));
-                    graph.DrawLine(graphParameter.YAxisScalePen, heightBottomPos - graphParameter.AxisScaleLength, tmpYPosition + (YScaleSize2.Height / 2), heightBottomPos, tmpYPosition + (YScaleSize2.Height / 2));
+                    graph.DrawLine(graphParameter.YAxisScaleLinePen, xPlotLeft, tmpYPosition + (yScaleSize.Height / 2), xPlotRight, tmpYPosition + (yScaleSize.Height / 2));
+                    graph.DrawLine(graphParameter.YAxisScalePen, xPlotLeft, tmpYPosition + (yScaleSize.Height / 2), xPlotLeft + graphParameter.AxisScaleLength, tmpYPosition + (yScaleSize.Height / 2));
+                    graph.DrawLine(graphParameter.YAxisScalePen, xPlotRight - graphParameter.AxisScaleLength, tmpYPosition + (yScaleSize.Height / 2), xPlotRight, tmpYPosition + (yScaleSize.Height / 2));
                     tmpYPosition -= YscaleDist;
                 }
 
@@ -169,19 +169,19 @@ namespace Common.Graph
                     // plot additional vertical lines
                     for (int i = 0; i < additionalLines.AdditionalVerticalLines.Count; i++)
                     {
-                        tmpXPosition = widRightPos + (float)((Double)postAxisWidth * (additionalLines.AdditionalVerticalLines[i] - graphParameter.XMin) / xDataRange);
+                        tmpXPosition = xPlotLeft + (float)((Double)postAxisWidth * (additionalLines.AdditionalVerticalLines[i] - graphParameter.XMin) / xDataRange);
                         graph.DrawLine(
                             additionalLines.AdditionalVerticalLinesPens[i],
-                            tmpXPosition, widLeftPos, tmpXPosition, postAxisHeightBottom);
+                            tmpXPosition, yPlotTop, tmpXPosition, yPlotBottom);
                     }
 
                     // plot additional horizontal lines
                     for (int i = 0; i < additionalLines.AdditionalHorizontalLines.Count; i++)
                     {
-                        tmpYPosition = postAxisHeightBottom - (float)((Double)postAxisHeight * (additionalLines.AdditionalHorizontalLines[i] - graphParameter.YMin) / yDataRange);
+                        tmpYPosition = yPlotBottom - (float)((Double)postAxisHeight * (additionalLines.AdditionalHorizontalLines[i] - graphParameter.YMin) / yDataRange);
                         graph.DrawLine(
                             additionalLines.AdditionalHorizontalLinesPens[i],
-                            widRightPos, tmpYPosition, heightBottomPos, tmpYPosition);
+                            xPlotLeft, tmpYPosition, xPlotRight, tmpYPosition);
                     }
                 }
 
@@ -196,10 +196,10 @@ namespace Common.Graph
                         Double y2Value = yData[j][i];
 
                         // get corrdinate for each pair of (x, y)
-                        float pos1 = widRightPos + (float)((((Double)(postAxisWidth) * (x1Value - graphParameter.XMin))) / xDataRange);
-                        float ypos1 = postAxisHeightBottom - (float)((((Double)(postAxisHeight) * (y1Value - graphParameter.YMin))) / yDataRange);
-                        float pos2 = widRightPos + (float)((((Double)(postAxisWidth) * (x2Value - graphParameter.XMin))) / xDataRange);
-                        float ypos2 = postAxisHeightBottom - (float)((((Double)(postAxisHeight) * (y2Value - graphParameter.YMin))) / yDataRange);
+                        float pos1 = xPlotLeft + (float)((((Double)(postAxisWidth) * (x1Value - graphParameter.XMin))) / xDataRange);
+                        float ypos1 = yPlotBottom - (float)((((Double)(postAxisHeight) * (y1Value - graphParameter.YMin))) / yDataRange);
+                        float pos2 = xPlotLeft + (float)((((Double)(postAxisWidth) * (x2Value - graphParameter.XMin))) / xDataRange);
+                        float ypos2 = yPlotBottom - (float)((((Double)(postAxisHeight) * (y2Value - graphParameter.YMin))) / yDataRange);
 
                         // plot a line between 
                         graph.DrawLine(chartPens[j], pos1, ypos1, pos2, ypos2);
@@ -287,12 +287,12 @@ namespace Common.Graph
                     yAxisScaleList.Add(graphParameter.YMax.ToString(graphParameter.YAxisScaleFormat));
                 }
 
-                // find the most loni data in yAxisScaleList, to determine the position of x axis title
-                SizeF XScaleSize2 = graph.MeasureString(xAxisScaleList[xAxisScaleList.Count - 1], graphParameter.XAxisScaleFont);
-                SizeF YScaleSize2 = graph.MeasureString(yAxisScaleList[yAxisScaleList.Count - 1], graphParameter.YAxisScaleFont);
-                if (YScaleSize2.Width < graph.MeasureString(yAxisScaleList[0], graphParameter.YAxisScaleFont).Width)
+                // find the longest data in yAxisScaleList, to determine the position of x axis title
+                SizeF xScaleSize = graph.MeasureString(xAxisScaleList[xAxisScaleList.Count - 1], graphParameter.XAxisScaleFont);
+                SizeF yScaleSize = graph.MeasureString(yAxisScaleList[yAxisScaleList.Count - 1], graphParameter.YAxisScaleFont);
+                if (yScaleSize.Width < graph.MeasureString(yAxisScaleList[0], graphParameter.YAxisScaleFont).Width)
                 {
-                    YScaleSize2 = graph.MeasureString(yAxisScaleList[0], graphParameter.YAxisScaleFont);
+                    yScaleSize = graph.MeasureString(yAxisScaleList[0], graphParameter.YAxisScaleFont);
                 }
 
                 // draw y axis title
@@ -304,33 +304,33 @@ namespace Common.Graph
                     graphTitleSize.Height + 1);
 
                 // calculate new position for x axis title and y axis title
-                float widLeftPos = graphTitleSize.Height + 1 + yAxisTitleSize.Height + 1 + YScaleSize2.Height / 2;
-                float widRightPos = YScaleSize2.Width + 1;
-                float heightBottomPos = picture.Image.Width - (XScaleSize2.Width / 2);
+                float yPlotTop = graphTitleSize.Height + 1 + yAxisTitleSize.Height + 1 + yScaleSize.Height / 2;
+                float xPlotLeft = yScaleSize.Width + 1;
+                float xPlotRight = picture.Image.Width - (xScaleSize.Width / 2);
                 // draw x axis title
                 graph.DrawString(
                     graphParameter.XAxisTitle,
                     graphParameter.XAxisTitleFont,
                     graphParameter.XAxisTitlePen.Brush,
-                    widRightPos + (heightBottomPos - widRightPos - xAxisTitleSize.Width) / 2,
-                    picture.Image.Height - XScaleSize2.Height);
+                    xPlotLeft + (xPlotRight - xPlotLeft - xAxisTitleSize.Width) / 2,
+                    picture.Image.Height - xScaleSize.Height);
 
                 // plota frame to put the whole graph within
-                float postAxisHeightBottom = picture.Image.Height - XScaleSize2.Height - 1 - XScaleSize2.Height - 1 - YScaleSize2.Height / 2;
-                float postAxisWidth = heightBottomPos - widRightPos;
-                float postAxisHeight = postAxisHeightBottom - widLeftPos;
+                float yPlotBottom = picture.Image.Height - xScaleSize.Height - 1 - xScaleSize.Height - 1 - yScaleSize.Height / 2;
+                float postAxisWidth = xPlotRight - xPlotLeft;
+                float postAxisHeight = yPlotBottom - yPlotTop;
                 int xDataRange = xData.Length - 1;
                 Double yDataRange = graphParameter.YMax - graphParameter.YMin;
 
                 // draw chart border
-                graph.DrawLine(graphParameter.XAxisScalePen, widRightPos, widLeftPos, heightBottomPos, widLeftPos);
-                graph.DrawLine(graphParameter.XAxisScalePen, widRightPos, postAxisHeightBottom, heightBottomPos, postAxisHeightBottom);
-                graph.DrawLine(graphParameter.YAxisScalePen, widRightPos, widLeftPos, widRightPos, postAxisHeightBottom);
-                graph.DrawLine(graphParameter.YAxisScalePen, heightBottomPos, widLeftPos, heightBottomPos, postAxisHeightBottom);
+                graph.DrawLine(graphParameter.XAxisScalePen, xPlotLeft, yPlotTop, xPlotRight, yPlotTop);
+                graph.DrawLine(graphParameter.XAxisScalePen, xPlotLeft, yPlotBottom, xPlotRight, yPlotBottom);
+                graph.DrawLine(graphParameter.YAxisScalePen, xPlotLeft, yPlotTop, xPlotLeft, yPlotBottom);
+                graph.DrawLine(graphParameter.YAxisScalePen, xPlotRight, yPlotTop, xPlotRight, yPlotBottom);
 
                 // temporal x and y positions
-                float tmpXPosition = widRightPos;
-                float tmpYPosition = postAxisHeightBottom + YScaleSize2.Height / 2 + 1;
+                float tmpXPosition = xPlotLeft;
+                float tmpYPosition = yPlotBottom + yScaleSize.Height / 2 + 1;
 
                 // scale result showing now
                 float yPosResultNow = picture.Image.Height;
@@ -347,15 +347,15 @@ namespace Common.Graph
                         graph.DrawString(curXScale, graphParameter.XAxisScaleFont, graphParameter.XAxisScalePen.Brush, tmpXPosition - (curXScaleSize.Width / 2), tmpYPosition);
                         xPosResultNow = tmpXPosition + (curXScaleSize.Width / 2) + 1;
                     }
-                    graph.DrawLine(graphParameter.XAxisScaleLinePen, tmpXPosition, widLeftPos, tmpXPosition, postAxisHeightBottom);
-                    graph.DrawLine(graphParameter.XAxisScalePen, tmpXPosition, widLeftPos, tmpXPosition, widLeftPos + graphParameter.AxisScaleLength);
-                    graph.DrawLine(graphParameter.XAxisScalePen, tmpXPosition, postAxisHeightBottom - graphParameter.AxisScaleLength, tmpXPosition, postAxisHeightBottom);
-                    tmpXPosition = Math.Min(tmpXPosition + XscaleDist * graphParameter.XIntervalDateTime, heightBottomPos);
+                    graph.DrawLine(graphParameter.XAxisScaleLinePen, tmpXPosition, yPlotTop, tmpXPosition, yPlotBottom);
+                    graph.DrawLine(graphParameter.XAxisScalePen, tmpXPosition, yPlotTop, tmpXPosition, yPlotTop + graphParameter.AxisScaleLength);
+                    graph.DrawLine(graphParameter.XAxisScalePen, tmpXPosition, yPlotBottom - graphParameter.AxisScaleLength, tmpXPosition, yPlotBottom);
+                    tmpXPosition = Math.Min(tmpXPosition + XscaleDist * graphParameter.XIntervalDateTime, xPlotRight);
                 }
 
                 // reset position for y sacle text
                 tmpXPosition = 0;
-                tmpYPosition = postAxisHeightBottom - (YScaleSize2.Height / 2);
+                tmpYPosition = yPlotBottom - (yScaleSize.Height / 2);
 
                 // calculate scale distance
                 float YscaleDist = (float)(((Double)postAxisHeight * graphParameter.YInterval) / yDataRange);
@@ -370,9 +370,9 @@ namespace Common.Graph
                         graph.DrawString(curYScale, graphParameter.YAxisScaleFont, graphParameter.YAxisScalePen.Brush, tmpXPosition, tmpYPosition);
                         yPosResultNow = tmpYPosition - curYScaleSize.Height - 1;
                     }
-                    graph.DrawLine(graphParameter.YAxisScaleLinePen, widRightPos, tmpYPosition + (YScaleSize2.Height / 2), heightBottomPos, tmpYPosition + (YScaleSize2.Height / 2));
-                    graph.DrawLine(graphParameter.YAxisScalePen, widRightPos, tmpYPosition + (YScaleSize2.Height / 2), widRightPos + graphParameter.AxisScaleLength, tmpYPosition + (YScaleSize2.Height / 2));
-                    graph.DrawLine(graphParameter.YAxisScalePen, heightBottomPos - graphParameter.AxisScaleLength, tmpYPosition + (YScaleSize2.Height / 2), heightBottomPos, tmpYPosition + (YScaleSize2.Height / 2));
+                    graph.DrawLine(graphParameter.YAxisScaleLinePen, xPlotLeft, tmpYPosition + (yScaleSize.Height / 2), xPlotRight, tmpYPosition + (yScaleSize.Height / 2));
+                    graph.DrawLine(graphParameter.YAxisScalePen, xPlotLeft, tmpYPosition + (yScaleSize.Height / 2), xPlotLeft + graphParameter.AxisScaleLength, tmpYPosition + (yScaleSize.Height / 2));
+                    graph.DrawLine(graphParameter.YAxisScalePen, xPlotRight - graphParameter.AxisScaleLength, tmpYPosition + (yScaleSize.Height / 2), xPlotRight, tmpYPosition + (yScaleSize.Height / 2));
                     tmpYPosition -= YscaleDist;
                 }
 
@@ -381,10 +381,10 @@ namespace Common.Graph
                     // plot additional horizontal lines
                     for (int i = 0; i < additionalLines.AdditionalHorizontalLines.Count; i++)
                     {
-                        tmpYPosition = postAxisHeightBottom - (float)((Double)postAxisHeight * (additionalLines.AdditionalHorizontalLines[i] - graphParameter.YMin) / yDataRange);
+                        tmpYPosition = yPlotBottom - (float)((Double)postAxisHeight * (additionalLines.AdditionalHorizontalLines[i] - graphParameter.YMin) / yDataRange);
                         graph.DrawLine(
                             additionalLines.AdditionalHorizontalLinesPens[i],
-                            widRightPos, tmpYPosition, heightBottomPos, tmpYPosition);
+                            xPlotLeft, tmpYPosition, xPlotRight, tmpYPosition);
                     }
                 }
 
@@ -397,10 +397,10 @@ namespace Common.Graph
                         Double y2Value = yData[j][i];
 
                         // get corrdinate for each pair of (x, y)
-                        float x1Pos = widRightPos + (float)((Double)XscaleDist * (i - 1));
-                        float y1Pos = postAxisHeightBottom - (float)((((Double)(postAxisHeight) * (y1Value - graphParameter.YMin))) / yDataRange);
-                        float x2Pos = widRightPos + (float)((Double)XscaleDist * i);
-                        float y2Pos = postAxisHeightBottom - (float)((((Double)(postAxisHeight) * (y2Value - graphParameter.YMin))) / yDataRange);
+                        float x1Pos = xPlotLeft + (float)((Double)XscaleDist * (i - 1));
+                        float y1Pos = yPlotBottom - (float)((((Double)(postAxisHeight) * (y1Value - graphParameter.YMin))) / yDataRange);
+                        float x2Pos = xPlotLeft + (float)((Double)XscaleDist * i);
+                        float y2Pos = yPlotBottom - (float)((((Double)(postAxisHeight) * (y2Value - graphParameter.YMin))) / yDataRange);
 
 
                         // plot a line between 
@@ -484,12 +484,12 @@ namespace Common.Graph
                 }
                 yAxisScaleList.Add(graphParameter.YMax.ToString(graphParameter.YAxisScaleFormat));
 
-                // find the most loni data in yAxisScaleList, to determine the position of x axis title
-                SizeF XScaleSize2 = graph.MeasureString(xAxisScaleList[xAxisScaleList.Count - 1], graphParameter.XAxisScaleFont);
-                SizeF YScaleSize2 = graph.MeasureString(yAxisScaleList[yAxisScaleList.Count - 1], graphParameter.YAxisScaleFont);
-                if (YScaleSize2.Width < graph.MeasureString(yAxisScaleList[0], graphParameter.YAxisScaleFont).Width)
+                // find the longest data in yAxisScaleList, to determine the position of x axis title
+                SizeF xScaleSize = graph.MeasureString(xAxisScaleList[xAxisScaleList.Count - 1], graphParameter.XAxisScaleFont);
+                SizeF yScaleSize = graph.MeasureString(yAxisScaleList[yAxisScaleList.Count - 1], graphParameter.YAxisScaleFont);
+                if (yScaleSize.Width < graph.MeasureString(yAxisScaleList[0], graphParameter.YAxisScaleFont).Width)
                 {
-                    YScaleSize2 = graph.MeasureString(yAxisScaleList[0], graphParameter.YAxisScaleFont);
+                    yScaleSize = graph.MeasureString(yAxisScaleList[0], graphParameter.YAxisScaleFont);
                 }
 
                 // draw y axis title
@@ -501,33 +501,33 @@ namespace Common.Graph
                     graphTitleSize.Height + 1);
 
                 // calculate new position for x axis title and y axis title
-                float widLeftPos = graphTitleSize.Height + 1 + yAxisTitleSize.Height + 1 + YScaleSize2.Height / 2;
-                float widRightPos = YScaleSize2.Width + 1;
-                float heightBottomPos = picture.Image.Width - (XScaleSize2.Width / 2);
+                float yPlotTop = graphTitleSize.Height + 1 + yAxisTitleSize.Height + 1 + yScaleSize.Height / 2;
+                float xPlotLeft = yScaleSize.Width + 1;
+                float xPlotRight = picture.Image.Width - (xScaleSize.Width / 2);
                 // draw x axis title
                 graph.DrawString(
                     graphParameter.XAxisTitle,
                     graphParameter.XAxisTitleFont,
                     graphParameter.XAxisTitlePen.Brush,
-                    widRightPos + (heightBottomPos - widRightPos - xAxisTitleSize.Width) / 2,
-                    picture.Image.Height - XScaleSize2.Height);
+                    xPlotLeft + (xPlotRight - xPlotLeft - xAxisTitleSize.Width) / 2,
+                    picture.Image.Height - xScaleSize.Height);
 
                 // plota frame to put the whole graph within
-                float postAxisHeightBottom = picture.Image.Height - XScaleSize2.Height - 1 - XScaleSize2.Height - 1;
-                float postAxisWidth = heightBottomPos - widRightPos;
-                float postAxisHeight = postAxisHeightBottom - widLeftPos;
+                float yPlotBottom = picture.Image.Height - xScaleSize.Height - 1 - xScaleSize.Height - 1;
+                float postAxisWidth = xPlotRight - xPlotLeft;
+                float postAxisHeight = yPlotBottom - yPlotTop;
                 Double xDataRange = graphParameter.XMax - graphParameter.XMin;
                 Double yDataRange = graphParameter.YMax - graphParameter.YMin;
 
                 // draw chart border
-                graph.DrawLine(graphParameter.XAxisScalePen, widRightPos, widLeftPos, heightBottomPos, widLeftPos);
-                graph.DrawLine(graphParameter.XAxisScalePen, widRightPos, postAxisHeightBottom, heightBottomPos, postAxisHeightBottom);
-                graph.DrawLine(graphParameter.YAxisScalePen, widRightPos, widLeftPos, widRightPos, postAxisHeightBottom);
-                graph.DrawLine(graphParameter.YAxisScalePen, heightBottomPos, widLeftPos, heightBottomPos, postAxisHeightBottom);
+                graph.DrawLine(graphParameter.XAxisScalePen, xPlotLeft, yPlotTop, xPlotRight, yPlotTop);
+                graph.DrawLine(graphParameter.XAxisScalePen, xPlotLeft, yPlotBottom, xPlotRight, yPlotBottom);
+                graph.DrawLine(graphParameter.YAxisScalePen, xPlotLeft, yPlotTop, xPlotLeft, yPlotBottom);
+                graph.DrawLine(graphParameter.YAxisScalePen, xPlotRight, yPlotTop, xPlotRight, yPlotBottom);
 
                 // temporal x and y positions
-                float tmpXPosition = widRightPos;
-                float tmpYPosition = postAxisHeightBottom + 1;
+                float tmpXPosition = xPlotLeft;
+                float tmpYPosition = yPlotBottom + 1;
 
                 // scale result showing now
                 float yPosResultNow = picture.Image.Height;
@@ -544,15 +544,15 @@ namespace Common.Graph
                         graph.DrawString(curXScale, graphParameter.XAxisScaleFont, graphParameter.XAxisScalePen.Brush, tmpXPosition - (curXScaleSize.Width / 2), tmpYPosition);
                         xPosResultNow = tmpXPosition + (curXScaleSize.Width / 2) + 1;
                     }
-                    graph.DrawLine(graphParameter.XAxisScaleLinePen, tmpXPosition, widLeftPos, tmpXPosition, postAxisHeightBottom);
-                    graph.DrawLine(graphParameter.XAxisScalePen, tmpXPosition, widLeftPos, tmpXPosition, widLeftPos + graphParameter.AxisScaleLength);
-                    graph.DrawLine(graphParameter.XAxisScalePen, tmpXPosition, postAxisHeightBottom - graphParameter.AxisScaleLength, tmpXPosition, postAxisHeightBottom);
+                    graph.DrawLine(graphParameter.XAxisScaleLinePen, tmpXPosition, yPlotTop, tmpXPosition, yPlotBottom);
+                    graph.DrawLine(graphParameter.XAxisScalePen, tmpXPosition, yPlotTop, tmpXPosition, yPlotTop + graphParameter.AxisScaleLength);
+                    graph.DrawLine(graphParameter.XAxisScalePen, tmpXPosition, yPlotBottom - graphParameter.AxisScaleLength, tmpXPosition, yPlotBottom);
                     tmpXPosition += XscaleDist;
                 }
 
                 // reset position for y sacle text
                 tmpXPosition = 0;
-                tmpYPosition = postAxisHeightBottom - (YScaleSize2.Height / 2);
+                tmpYPosition = yPlotBottom - (yScaleSize.Height / 2);
 
                 // calculate scale distance
                 float YscaleDist = (float)(((Double)postAxisHeight * graphParameter.YInterval) / yDataRange);
@@ -567,9 +567,9 @@ namespace Common.Graph
                         graph.DrawString(curYScale, graphParameter.YAxisScaleFont, graphParameter.YAxisScalePen.Brush, tmpXPosition, tmpYPosition);
                         yPosResultNow = tmpYPosition - curYScaleSize.Height - 1;
                     }
-                    graph.DrawLine(graphParameter.YAxisScaleLinePen, widRightPos, tmpYPosition + (YScaleSize2.Height / 2), heightBottomPos, tmpYPosition + (YScaleSize2.Height / 2));
-                    graph.DrawLine(graphParameter.YAxisScalePen, widRightPos, tmpYPosition + (YScaleSize2.Height / 2), widRightPos + graphParameter.AxisScaleLength, tmpYPosition + (YScaleSize2.Height / 2));
-                    graph.DrawLine(graphParameter.YAxisScalePen, heightBottomPos - graphParameter.AxisScaleLength, tmpYPosition + (YScaleSize2.Height / 2), heightBottomPos, tmpYPosition + (YScaleSize2.Height / 2));
+                    graph.DrawLine(graphParameter.YAxisScaleLinePen, xPlotLeft, tmpYPosition + (yScaleSize.Height / 2), xPlotRight, tmpYPosition + (yScaleSize.Height / 2));
+                    graph.DrawLine(graphParameter.YAxisScalePen, xPlotLeft, tmpYPosition + (yScaleSize.Height / 2), xPlotLeft + graphParameter.AxisScaleLength, tmpYPosition + (yScaleSize.Height / 2));
+                    graph.DrawLine(graphParameter.YAxisScalePen, xPlotRight - graphParameter.AxisScaleLength, tmpYPosition + (yScaleSize.Height / 2), xPlotRight, tmpYPosition + (yScaleSize.Height / 2));
                     tmpYPosition -= YscaleDist;
                 }
 
@@ -578,19 +578,19 @@ namespace Common.Graph
                     // plot additional vertical lines
                     for (int i = 0; i < additionalLines.AdditionalVerticalLines.Count; i++)
                     {
-                        tmpXPosition = widRightPos + (float)((Double)postAxisWidth * (additionalLines.AdditionalVerticalLines[i] - graphParameter.XMin) / xDataRange);
+                        tmpXPosition = xPlotLeft + (float)((Double)postAxisWidth * (additionalLines.AdditionalVerticalLines[i] - graphParameter.XMin) / xDataRange);
                         graph.DrawLine(
                             additionalLines.AdditionalVerticalLinesPens[i],
-                            tmpXPosition, widLeftPos, tmpXPosition, postAxisHeightBottom);
+                            tmpXPosition, yPlotTop, tmpXPosition, yPlotBottom);
                     }
 
                     // plot additional horizontal lines
                     for (int i = 0; i < additionalLines.AdditionalHorizontalLines.Count; i++)
                     {
-                        tmpYPosition = postAxisHeightBottom - (float)((Double)postAxisHeight * (additionalLines.AdditionalHorizontalLines[i] - graphParameter.YMin) / yDataRange);
+                        tmpYPosition = yPlotBottom - (float)((Double)postAxisHeight * (additionalLines.AdditionalHorizontalLines[i] - graphParameter.YMin) / yDataRange);
                         graph.DrawLine(
                             additionalLines.AdditionalHorizontalLinesPens[i],
-                            widRightPos, tmpYPosition, heightBottomPos, tmpYPosition);
+                            xPlotLeft, tmpYPosition, xPlotRight, tmpYPosition);
                     }
                 }
 
@@ -605,10 +605,10 @@ namespace Common.Graph
                         Double y2Value = yData[j][i];
 
                         // get corrdinate for each pair of (x, y)
-                        float pos1 = widRightPos + (float)((((Double)(postAxisWidth) * (x1Value - graphParameter.XMin))) / xDataRange);
-                        float ypos1 = postAxisHeightBottom - (float)((((Double)(postAxisHeight) * (y1Value - graphParameter.YMin))) / yDataRange);
-                        float pos2 = widRightPos + (float)((((Double)(postAxisWidth) * (x2Value - graphParameter.XMin))) / xDataRange);
-                        float ypos2 = postAxisHeightBottom - (float)((((Double)(postAxisHeight) * (y2Value - graphParameter.YMin))) / yDataRange);
+                        float pos1 = xPlotLeft + (float)((((Double)(postAxisWidth) * (x1Value - graphParameter.XMin))) / xDataRange);
+                        float ypos1 = yPlotBottom - (float)((((Double)(postAxisHeight) * (y1Value - graphParameter.YMin))) / yDataRange);
+                        float pos2 = xPlotLeft + (float)((((Double)(postAxisWidth) * (x2Value - graphParameter.XMin))) / xDataRange);
+                        float ypos2 = yPlotBottom - (float)((((Double)(postAxisHeight) * (y2Value - graphParameter.YMin))) / yDataRange);
 
                         // plot a line between 
                         graph.DrawLine(chartPens[j], pos1, ypos1, pos2, ypos2);
@@ -702,12 +702,12 @@ namespace Common.Graph
                 }
                 yAxisScaleList.Add(graphParameter.YMax.ToString(graphParameter.YAxisScaleFormat));
 
-                // find the most loni data in yAxisScaleList, to determine the position of x axis title
-                SizeF XScaleSize2 = graph.MeasureString(xAxisScaleList[xAxisScaleList.Count - 1], graphParameter.XAxisScaleFont);
-                SizeF YScaleSize2 = graph.MeasureString(yAxisScaleList[yAxisScaleList.Count - 1], graphParameter.YAxisScaleFont);
-                if (YScaleSize2.Width < graph.MeasureString(yAxisScaleList[0], graphParameter.YAxisScaleFont).Width)
+                // find the longest data in yAxisScaleList, to determine the position of x axis title
+                SizeF xScaleSize = graph.MeasureString(xAxisScaleList[xAxisScaleList.Count - 1], graphParameter.XAxisScaleFont);
+                SizeF yScaleSize = graph.MeasureString(yAxisScaleList[yAxisScaleList.Count - 1], graphParameter.YAxisScaleFont);
+                if (yScaleSize.Width < graph.MeasureString(yAxisScaleList[0], graphParameter.YAxisScaleFont).Width)
                 {
-                    YScaleSize2 = graph.MeasureString(yAxisScaleList[0], graphParameter.YAxisScaleFont);
+                    yScaleSize = graph.MeasureString(yAxisScaleList[0], graphParameter.YAxisScaleFont);
                 }
 
                 // draw y axis title
@@ -719,33 +719,33 @@ namespace Common.Graph
                     graphTitleSize.Height + 1);
 
                 // calculate new position for x axis title and y axis title
-                float widLeftPos = graphTitleSize.Height + 1 + yAxisTitleSize.Height + 1 + YScaleSize2.Height / 2;
-                float widRightPos = YScaleSize2.Width + 1;
-                float heightBottomPos = picture.Image.Width - (XScaleSize2.Width / 2);
+                float yPlotTop = graphTitleSize.Height + 1 + yAxisTitleSize.Height + 1 + yScaleSize.Height / 2;
+                float xPlotLeft = yScaleSize.Width + 1;
+                float xPlotRight = picture.Image.Width - (xScaleSize.Width / 2);
                 // draw x axis title
                 graph.DrawString(
                     graphParameter.XAxisTitle,
                     graphParameter.XAxisTitleFont,
                     graphParameter.XAxisTitlePen.Brush,
-                    widRightPos + (heightBottomPos - widRightPos - xAxisTitleSize.Width) / 2,
-                    picture.Image.Height - XScaleSize2.Height);
+                    xPlotLeft + (xPlotRight - xPlotLeft - xAxisTitleSize.Width) / 2,
+                    picture.Image.Height - xScaleSize.Height);
 
                 // plota frame to put the whole graph within
-                float postAxisHeightBottom = picture.Image.Height - XScaleSize2.Height - 1 - XScaleSize2.Height - 1;
-                float postAxisWidth = heightBottomPos - widRightPos;
-                float postAxisHeight = postAxisHeightBottom - widLeftPos;
+                float yPlotBottom = picture.Image.Height - xScaleSize.Height - 1 - xScaleSize.Height - 1;
+                float postAxisWidth = xPlotRight - xPlotLeft;
+                float postAxisHeight = yPlotBottom - yPlotTop;
                 Double xDataRange = graphParameter.XMax - graphParameter.XMin;
                 Double yDataRange = graphParameter.YMax - graphParameter.YMin;
 
                 // draw chart border
-                graph.DrawLine(graphParameter.XAxisScalePen, widRightPos, widLeftPos, heightBottomPos, widLeftPos);
-                graph.DrawLine(graphParameter.XAxisScalePen, widRightPos, postAxisHeightBottom, heightBottomPos, postAxisHeightBottom);
-                graph.DrawLine(graphParameter.YAxisScalePen, widRightPos, widLeftPos, widRightPos, postAxisHeightBottom);
-                graph.DrawLine(graphParameter.YAxisScalePen, heightBottomPos, widLeftPos, heightBottomPos, postAxisHeightBottom);
+                graph.DrawLine(graphParameter.XAxisScalePen, xPlotLeft, yPlotTop, xPlotRight, yPlotTop);
+                graph.DrawLine(graphParameter.XAxisScalePen, xPlotLeft, yPlotBottom, xPlotRight, yPlotBottom);
+                graph.DrawLine(graphParameter.YAxisScalePen, xPlotLeft, yPlotTop, xPlotLeft, yPlotBottom);
+                graph.DrawLine(graphParameter.YAxisScalePen, xPlotRight, yPlotTop, xPlotRight, yPlotBottom);
 
                 // temporal x and y positions
-                float tmpXPosition = widRightPos;
-                float tmpYPosition = postAxisHeightBottom + 1;
+                float tmpXPosition = xPlotLeft;
+                float tmpYPosition = yPlotBottom + 1;
 
                 // scale result showing now
                 float yPosResultNow = picture.Image.Height;
@@ -762,15 +762,15 @@ namespace Common.Graph
                         graph.DrawString(curXScale, graphParameter.XAxisScaleFont, graphParameter.XAxisScalePen.Brush, tmpXPosition - (curXScaleSize.Width / 2), tmpYPosition);
                         xPosResultNow = tmpXPosition + (curXScaleSize.Width / 2) + 1;
                     }
-                    graph.DrawLine(graphParameter.XAxisScaleLinePen, tmpXPosition, widLeftPos, tmpXPosition, postAxisHeightBottom);
-                    graph.DrawLine(graphParameter.XAxisScalePen, tmpXPosition, widLeftPos, tmpXPosition, widLeftPos + graphParameter.AxisScaleLength);
-                    graph.DrawLine(graphParameter.XAxisScalePen, tmpXPosition, postAxisHeightBottom - graphParameter.AxisScaleLength, tmpXPosition, postAxisHeightBottom);
+                    graph.DrawLine(graphParameter.XAxisScaleLinePen, tmpXPosition, yPlotTop, tmpXPosition, yPlotBottom);
+                    graph.DrawLine(graphParameter.XAxisScalePen, tmpXPosition, yPlotTop, tmpXPosition, yPlotTop + graphParameter.AxisScaleLength);
+                    graph.DrawLine(graphParameter.XAxisScalePen, tmpXPosition, yPlotBottom - graphParameter.AxisScaleLength, tmpXPosition, yPlotBottom);
                     tmpXPosition += XscaleDist;
                 }
 
                 // reset position for y sacle text
                 tmpXPosition = 0;
-                tmpYPosition = postAxisHeightBottom - (YScaleSize2.Height / 2);
+                tmpYPosition = yPlotBottom - (yScaleSize.Height / 2);
 
                 // calculate scale distance
                 float YscaleDist = (float)(((Double)postAxisHeight * graphParameter.YInterval) / yDataRange);
@@ -785,9 +785,9 @@ namespace Common.Graph
                         graph.DrawString(curYScale, graphParameter.YAxisScaleFont, graphParameter.YAxisScalePen.Brush, tmpXPosition, tmpYPosition);
                         yPosResultNow = tmpYPosition - curYScaleSize.Height - 1;
                     }
-                    graph.DrawLine(graphParameter.YAxisScaleLinePen, widRightPos, tmpYPosition + (YScaleSize2.Height / 2), heightBottomPos, tmpYPosition + (YScaleSize2.Height / 2));
-                    graph.DrawLine(graphParameter.YAxisScalePen, widRightPos, tmpYPosition + (YScaleSize2.Height / 2), widRightPos + graphParameter.AxisScaleLength, tmpYPosition + (YScaleSize2.Height / 2));
-                    graph.DrawLine(graphParameter.YAxisScalePen, heightBottomPos - graphParameter.AxisScaleLength, tmpYPosition + (YScaleSize2.Height / 2), heightBottomPos, tmpYPosition + (YScaleSize2.Height / 2));
+                    graph.DrawLine(graphParameter.YAxisScaleLinePen, xPlotLeft, tmpYPosition + (yScaleSize.Height / 2), xPlotRight, tmpYPosition + (yScaleSize.Height / 2));
+                    graph.DrawLine(graphParameter.YAxisScalePen, xPlotLeft, tmpYPosition + (yScaleSize.Height / 2), xPlotLeft + graphParameter.AxisScaleLength, tmpYPosition + (yScaleSize.Height / 2));
+                    graph.DrawLine(graphParameter.YAxisScalePen, xPlotRight - graphParameter.AxisScaleLength, tmpYPosition + (yScaleSize.Height / 2), xPlotRight, tmpYPosition + (yScaleSize.Height / 2));
                     tmpYPosition -= YscaleDist;
                 }
 
@@ -796,19 +796,19 @@ namespace Common.Graph
                     // plot additional vertical lines
                     for (i = 0; i < additionalLines.AdditionalVerticalLines.Count; i++)
                     {
-                        tmpXPosition = widRightPos + (float)((Double)postAxisWidth * (additionalLines.AdditionalVerticalLines[i] - graphParameter.XMin) / xDataRange);
+                        tmpXPosition = xPlotLeft + (float)((Double)postAxisWidth * (additionalLines.AdditionalVerticalLines[i] - graphParameter.XMin) / xDataRange);
                         graph.DrawLine(
                             additionalLines.AdditionalVerticalLinesPens[i],
-                            tmpXPosition, widLeftPos, tmpXPosition, postAxisHeightBottom);
+                            tmpXPosition, yPlotTop, tmpXPosition, yPlotBottom);
                     }
 
                     // plot additional horizontal lines
                     for (i = 0; i < additionalLines.AdditionalHorizontalLines.Count; i++)
                     {
-                        tmpYPosition = postAxisHeightBottom - (float)((Double)postAxisHeight * (additionalLines.AdditionalHorizontalLines[i] - graphParameter.YMin) / yDataRange);
+                        tmpYPosition = yPlotBottom - (float)((Double)postAxisHeight * (additionalLines.AdditionalHorizontalLines[i] - graphParameter.YMin) / yDataRange);
                         graph.DrawLine(
                             additionalLines.AdditionalHorizontalLinesPens[i],
-                            widRightPos, tmpYPosition, heightBottomPos, tmpYPosition);
+                            xPlotLeft, tmpYPosition, xPlotRight, tmpYPosition);
                     }
                 }
 
@@ -823,10 +823,10 @@ namespace Common.Graph
                         Double y2Value = yData[j][k];
 
                         // get corrdinate for each pair of (x, y)
-                        float pos1 = widRightPos + (float)((((Double)(postAxisWidth) * (x1Value - graphParameter.XMin))) / xDataRange);
-                        float ypos1 = postAxisHeightBottom - (float)((((Double)(postAxisHeight) * (y1Value - graphParameter.YMin))) / yDataRange);
-                        float pos2 = widRightPos + (float)((((Double)(postAxisWidth) * (x2Value - graphParameter.XMin))) / xDataRange);
-                        float ypos2 = postAxisHeightBottom - (float)((((Double)(postAxisHeight) * (y2Value - graphParameter.YMin))) / yDataRange);
+                        float pos1 = xPlotLeft + (float)((((Double)(postAxisWidth) * (x1Value - graphParameter.XMin))) / xDataRange);
+                        float ypos1 = yPlotBottom - (float)((((Double)(postAxisHeight) * (y1Value - graphParameter.YMin))) / yDataRange);
+                        float pos2 = xPlotLeft + (float)((((Double)(postAxisWidth) * (x2Value - graphParameter.XMin))) / xDataRange);
+                        float ypos2 = yPlotBottom - (float)((((Double)(postAxisHeight) * (y2Value - graphParameter.YMin))) / yDataRange);
 
                         // plot a line between 
                         graph.DrawLine(chartPens[j], pos1, ypos1, pos2, ypos2);
@@ -914,12 +914,12 @@ namespace Common.Graph
                 yAxisScaleList.Add(graphParameter.YMax.ToString(graphParameter.YAxisScaleFormat));
                 }
 
-                // find the most loni data in yAxisScaleList, to determine the position of x axis title
-                SizeF XScaleSize2 = graph.MeasureString(xAxisScaleList[xAxisScaleList.Count - 1], graphParameter.XAxisScaleFont);
-                SizeF YScaleSize2 = graph.MeasureString(yAxisScaleList[yAxisScaleList.Count - 1], graphParameter.YAxisScaleFont);
-                if (YScaleSize2.Width < graph.MeasureString(yAxisScaleList[0], graphParameter.YAxisScaleFont).Width)
+                // find the longest data in yAxisScaleList, to determine the position of x axis title
+                SizeF xScaleSize = graph.MeasureString(xAxisScaleList[xAxisScaleList.Count - 1], graphParameter.XAxisScaleFont);
+                SizeF yScaleSize = graph.MeasureString(yAxisScaleList[yAxisScaleList.Count - 1], graphParameter.YAxisScaleFont);
+                if (yScaleSize.Width < graph.MeasureString(yAxisScaleList[0], graphParameter.YAxisScaleFont).Width)
                 {
-                    YScaleSize2 = graph.MeasureString(yAxisScaleList[0], graphParameter.YAxisScaleFont);
+                    yScaleSize = graph.MeasureString(yAxisScaleList[0], graphParameter.YAxisScaleFont);
                 }
 
                 // draw y axis title
@@ -931,33 +931,33 @@ namespace Common.Graph
                     graphTitleSize.Height + 1);
 
                 // calculate new position for x axis title and y axis title
-                float widLeftPos = graphTitleSize.Height + 1 + yAxisTitleSize.Height + 1 + YScaleSize2.Height / 2;
-                float widRightPos = YScaleSize2.Width + 1;
-                float heightBottomPos = picture.Image.Width - (XScaleSize2.Width / 2);
+                float yPlotTop = graphTitleSize.Height + 1 + yAxisTitleSize.Height + 1 + yScaleSize.Height / 2;
+                float xPlotLeft = yScaleSize.Width + 1;
+                float xPlotRight = picture.Image.Width - (xScaleSize.Width / 2);
                 // draw x axis title
                 graph.DrawString(
                     graphParameter.XAxisTitle,
                     graphParameter.XAxisTitleFont,
                     graphParameter.XAxisTitlePen.Brush,
-                    widRightPos + (heightBottomPos - widRightPos - xAxisTitleSize.Width) / 2,
-                    picture.Image.Height - XScaleSize2.Height);
+                    xPlotLeft + (xPlotRight - xPlotLeft - xAxisTitleSize.Width) / 2,
+                    picture.Image.Height - xScaleSize.Height);
 
                 // plota frame to put the whole graph within
-                float postAxisHeightBottom = picture.Image.Height - XScaleSize2.Height - 1 - XScaleSize2.Height - 1 - YScaleSize2.Height/2;
-                float postAxisWidth = heightBottomPos - widRightPos;
-                float postAxisHeight = postAxisHeightBottom - widLeftPos;
+                float yPlotBottom = picture.Image.Height - xScaleSize.Height - 1 - xScaleSize.Height - 1 - yScaleSize.Height/2;
+                float postAxisWidth = xPlotRight - xPlotLeft;
+                float postAxisHeight = yPlotBottom - yPlotTop;
                 int xDataRange = xData.Length - 1;
                 Double yDataRange = graphParameter.YMax - graphParameter.YMin;
 
                 // draw chart border
-                graph.DrawLine(graphParameter.XAxisScalePen, widRightPos, widLeftPos, heightBottomPos, widLeftPos);
-                graph.DrawLine(graphParameter.XAxisScalePen, widRightPos, postAxisHeightBottom, heightBottomPos, postAxisHeightBottom);
-                graph.DrawLine(graphParameter.YAxisScalePen, widRightPos, widLeftPos, widRightPos, postAxisHeightBottom);
-                graph.DrawLine(graphParameter.YAxisScalePen, heightBottomPos, widLeftPos, heightBottomPos, postAxisHeightBottom);
+                graph.DrawLine(graphParameter.XAxisScalePen, xPlotLeft, yPlotTop, xPlotRight, yPlotTop);
+                graph.DrawLine(graphParameter.XAxisScalePen, xPlotLeft, yPlotBottom, xPlotRight, yPlotBottom);
+                graph.DrawLine(graphParameter.YAxisScalePen, xPlotLeft, yPlotTop, xPlotLeft, yPlotBottom);
+                graph.DrawLine(graphParameter.YAxisScalePen, xPlotRight, yPlotTop, xPlotRight, yPlotBottom);
 
                 // temporal x and y positions
-                float tmpXPosition = widRightPos;
-                float tmpYPosition = postAxisHeightBottom + YScaleSize2.Height/2 + 1;
+                float tmpXPosition = xPlotLeft;
+                float tmpYPosition = yPlotBottom + yScaleSize.Height/2 + 1;
 
                 // scale result showing now
                 float yPosResultNow = picture.Image.Height;
@@ -974,15 +974,15 @@ namespace Common.Graph
                         graph.DrawString(curXScale, graphParameter.XAxisScaleFont, graphParameter.XAxisScalePen.Brush, tmpXPosition - (curXScaleSize.Width / 2), tmpYPosition);
                         xPosResultNow = tmpXPosition + (curXScaleSize.Width / 2) + 1;
                     }
-                    graph.DrawLine(graphParameter.XAxisScaleLinePen, tmpXPosition, widLeftPos, tmpXPosition, postAxisHeightBottom);
-                    graph.DrawLine(graphParameter.XAxisScalePen, tmpXPosition, widLeftPos, tmpXPosition, widLeftPos + graphParameter.AxisScaleLength);
-                    graph.DrawLine(graphParameter.XAxisScalePen, tmpXPosition, postAxisHeightBottom - graphParameter.AxisScaleLength, tmpXPosition, postAxisHeightBottom);
-                    tmpXPosition = Math.Min(tmpXPosition + XscaleDist * graphParameter.XIntervalDateTime, heightBottomPos);
+                    graph.DrawLine(graphParameter.XAxisScaleLinePen, tmpXPosition, yPlotTop, tmpXPosition, yPlotBottom);
+                    graph.DrawLine(graphParameter.XAxisScalePen, tmpXPosition, yPlotTop, tmpXPosition, yPlotTop + graphParameter.AxisScaleLength);
+                    graph.DrawLine(graphParameter.XAxisScalePen, tmpXPosition, yPlotBottom - graphParameter.AxisScaleLength, tmpXPosition, yPlotBottom);
+                    tmpXPosition = Math.Min(tmpXPosition + XscaleDist * graphParameter.XIntervalDateTime, xPlotRight);
                 }
 
                 // reset position for y sacle text
                 tmpXPosition = 0;
-                tmpYPosition = postAxisHeightBottom - (YScaleSize2.Height / 2);
+                tmpYPosition = yPlotBottom - (yScaleSize.Height / 2);
 
                 // calculate scale distance
                 float YscaleDist = (float)(((Double)postAxisHeight * graphParameter.YInterval) / yDataRange);
@@ -997,9 +997,9 @@ namespace Common.Graph
                         graph.DrawString(curYScale, graphParameter.YAxisScaleFont, graphParameter.YAxisScalePen.Brush, tmpXPosition, tmpYPosition);
                         yPosResultNow = tmpYPosition - curYScaleSize.Height - 1;
                     }
-                    graph.DrawLine(graphParameter.YAxisScaleLinePen, widRightPos, tmpYPosition + (YScaleSize2.Height / 2), heightBottomPos, tmpYPosition + (YScaleSize2.Height / 2));
-                    graph.DrawLine(graphParameter.YAxisScalePen, widRightPos, tmpYPosition + (YScaleSize2.Height / 2), widRightPos + graphParameter.AxisScaleLength, tmpYPosition + (YScaleSize2.Height / 2));
-                    graph.DrawLine(graphParameter.YAxisScalePen, heightBottomPos - graphParameter.AxisScaleLength, tmpYPosition + (YScaleSize2.Height / 2), heightBottomPos, tmpYPosition + (YScaleSize2.Height / 2));
+                    graph.DrawLine(graphParameter.YAxisScaleLinePen, xPlotLeft, tmpYPosition + (yScaleSize.Height / 2), xPlotRight, tmpYPosition + (yScaleSize.Height / 2));
+                    graph.DrawLine(graphParameter.YAxisScalePen, xPlotLeft, tmpYPosition + (yScaleSize.Height / 2), xPlotLeft + graphParameter.AxisScaleLength, tmpYPosition + (yScaleSize.Height / 2));
+                    graph.DrawLine(graphParameter.YAxisScalePen, xPlotRight - graphParameter.AxisScaleLength, tmpYPosition + (yScaleSize.Height / 2), xPlotRight, tmpYPosition + (yScaleSize.Height / 2));
                     tmpYPosition -= YscaleDist;
                 }
 
@@ -1008,10 +1008,10 @@ namespace Common.Graph
                     // plot additional horizontal lines
                     for (int i = 0; i < additionalLines.AdditionalHorizontalLines.Count; i++)
                     {
-                        tmpYPosition = postAxisHeightBottom - (float)((Double)postAxisHeight * (additionalLines.AdditionalHorizontalLines[i] - graphParameter.YMin) / yDataRange);
+                        tmpYPosition = yPlotBottom - (float)((Double)postAxisHeight * (additionalLines.AdditionalHorizontalLines[i] - graphParameter.YMin) / yDataRange);
                         graph.DrawLine(
                             additionalLines.AdditionalHorizontalLinesPens[i],
-                            widRightPos, tmpYPosition, heightBottomPos, tmpYPosition);
+                            xPlotLeft, tmpYPosition, xPlotRight, tmpYPosition);
                     }
                 }
 
@@ -1024,10 +1024,10 @@ namespace Common.Graph
                         Double y2Value = yData[j][i];
 
                         // get corrdinate for each pair of (x, y)
-                        float x1Pos = widRightPos + (float)((Double)XscaleDist * (i-1));
-                        float y1Pos = postAxisHeightBottom - (float)((((Double)(postAxisHeight) * (y1Value - graphParameter.YMin))) / yDataRange);
-                        float x2Pos = widRightPos + (float)((Double)XscaleDist * i);
-                        float y2Pos = postAxisHeightBottom - (float)((((Double)(postAxisHeight) * (y2Value - graphParameter.YMin))) / yDataRange);
+                        float x1Pos = xPlotLeft + (float)((Double)XscaleDist * (i-1));
+                        float y1Pos = yPlotBottom - (float)((((Double)(postAxisHeight) * (y1Value - graphParameter.YMin))) / yDataRange);
+                        float x2Pos = xPlotLeft + (float)((Double)XscaleDist * i);
+                        float y2Pos = yPlotBottom - (float)((((Double)(postAxisHeight) * (y2Value - graphParameter.YMin))) / yDataRange);
 
 
                         // plot a line between 
