@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Text;
 using System.Diagnostics;
-using Common;
 
 namespace Common.Graph
 {
@@ -124,7 +123,7 @@ namespace Common.Graph
                 float yPosResultNow = picture.Image.Height;
                 float xPosResultNow = 0;
 
-                float XscaleDist = (float)(((Double)postAxisWidth * graphParameter.XInterval) / xDataRange);
+                float XscaleDist = (float)(postAxisWidth * graphParameter.XInterval / xDataRange);
 
                 // plot bottom x axis
                 foreach (String curXScale in xAxisScaleList)
@@ -146,7 +145,7 @@ namespace Common.Graph
                 tmpYPosition = yPlotBottom - (yScaleSize.Height / 2);
 
                 // calculate scale distance
-                float YscaleDist = (float)(((Double)postAxisHeight * graphParameter.YInterval) / yDataRange);
+                float YscaleDist = (float)(postAxisHeight * graphParameter.YInterval / yDataRange);
 
                 // plot y axis on the left
 
@@ -169,7 +168,7 @@ namespace Common.Graph
                     // plot additional vertical lines
                     for (int i = 0; i < additionalLines.AdditionalVerticalLines.Count; i++)
                     {
-                        tmpXPosition = xPlotLeft + (float)((Double)postAxisWidth * (additionalLines.AdditionalVerticalLines[i] - graphParameter.XMin) / xDataRange);
+                        tmpXPosition = xPlotLeft + (float)(postAxisWidth * (additionalLines.AdditionalVerticalLines[i] - graphParameter.XMin) / xDataRange);
                         graph.DrawLine(
                             additionalLines.AdditionalVerticalLinesPens[i],
                             tmpXPosition, yPlotTop, tmpXPosition, yPlotBottom);
@@ -178,7 +177,7 @@ namespace Common.Graph
                     // plot additional horizontal lines
                     for (int i = 0; i < additionalLines.AdditionalHorizontalLines.Count; i++)
                     {
-                        tmpYPosition = yPlotBottom - (float)((Double)postAxisHeight * (additionalLines.AdditionalHorizontalLines[i] - graphParameter.YMin) / yDataRange);
+                        tmpYPosition = yPlotBottom - (float)(postAxisHeight * (additionalLines.AdditionalHorizontalLines[i] - graphParameter.YMin) / yDataRange);
                         graph.DrawLine(
                             additionalLines.AdditionalHorizontalLinesPens[i],
                             xPlotLeft, tmpYPosition, xPlotRight, tmpYPosition);
@@ -196,10 +195,10 @@ namespace Common.Graph
                         Double y2Value = yData[j][i];
 
                         // get corrdinate for each pair of (x, y)
-                        float pos1 = xPlotLeft + (float)((((Double)(postAxisWidth) * (x1Value - graphParameter.XMin))) / xDataRange);
-                        float ypos1 = yPlotBottom - (float)((((Double)(postAxisHeight) * (y1Value - graphParameter.YMin))) / yDataRange);
-                        float pos2 = xPlotLeft + (float)((((Double)(postAxisWidth) * (x2Value - graphParameter.XMin))) / xDataRange);
-                        float ypos2 = yPlotBottom - (float)((((Double)(postAxisHeight) * (y2Value - graphParameter.YMin))) / yDataRange);
+                        float pos1 = xPlotLeft + (float)(postAxisWidth * (x1Value - graphParameter.XMin) / xDataRange);
+                        float ypos1 = yPlotBottom - (float)(postAxisHeight * (y1Value - graphParameter.YMin) / yDataRange);
+                        float pos2 = xPlotLeft + (float)(postAxisWidth * (x2Value - graphParameter.XMin) / xDataRange);
+                        float ypos2 = yPlotBottom - (float)(postAxisHeight * (y2Value - graphParameter.YMin) / yDataRange);
 
                         // plot a line between 
                         graph.DrawLine(chartPens[j], pos1, ypos1, pos2, ypos2);
@@ -358,7 +357,7 @@ namespace Common.Graph
                 tmpYPosition = yPlotBottom - (yScaleSize.Height / 2);
 
                 // calculate scale distance
-                float YscaleDist = (float)(((Double)postAxisHeight * graphParameter.YInterval) / yDataRange);
+                float YscaleDist = (float)(postAxisHeight * graphParameter.YInterval / yDataRange);
 
                 // plot y axis on the left
 
@@ -381,7 +380,7 @@ namespace Common.Graph
                     // plot additional horizontal lines
                     for (int i = 0; i < additionalLines.AdditionalHorizontalLines.Count; i++)
                     {
-                        tmpYPosition = yPlotBottom - (float)((Double)postAxisHeight * (additionalLines.AdditionalHorizontalLines[i] - graphParameter.YMin) / yDataRange);
+                        tmpYPosition = yPlotBottom - (float)(postAxisHeight * (additionalLines.AdditionalHorizontalLines[i] - graphParameter.YMin) / yDataRange);
                         graph.DrawLine(
                             additionalLines.AdditionalHorizontalLinesPens[i],
                             xPlotLeft, tmpYPosition, xPlotRight, tmpYPosition);
@@ -398,9 +397,9 @@ namespace Common.Graph
 
                         // get corrdinate for each pair of (x, y)
                         float x1Pos = xPlotLeft + (float)((Double)XscaleDist * (i - 1));
-                        float y1Pos = yPlotBottom - (float)((((Double)(postAxisHeight) * (y1Value - graphParameter.YMin))) / yDataRange);
+                        float y1Pos = yPlotBottom - (float)(postAxisHeight * (y1Value - graphParameter.YMin) / yDataRange);
                         float x2Pos = xPlotLeft + (float)((Double)XscaleDist * i);
-                        float y2Pos = yPlotBottom - (float)((((Double)(postAxisHeight) * (y2Value - graphParameter.YMin))) / yDataRange);
+                        float y2Pos = yPlotBottom - (float)(postAxisHeight * (y2Value - graphParameter.YMin) / yDataRange);
 
 
                         // plot a line between 
@@ -533,7 +532,7 @@ namespace Common.Graph
                 float yPosResultNow = picture.Image.Height;
                 float xPosResultNow = 0;
 
-                float XscaleDist = (float)(((Double)postAxisWidth * graphParameter.XInterval) / xDataRange);
+                float XscaleDist = (float)(postAxisWidth * graphParameter.XInterval / xDataRange);
 
                 // plot bottom x axis
                 foreach (String curXScale in xAxisScaleList)
@@ -555,7 +554,7 @@ namespace Common.Graph
                 tmpYPosition = yPlotBottom - (yScaleSize.Height / 2);
 
                 // calculate scale distance
-                float YscaleDist = (float)(((Double)postAxisHeight * graphParameter.YInterval) / yDataRange);
+                float YscaleDist = (float)(postAxisHeight * graphParameter.YInterval / yDataRange);
 
                 // plot y axis on the left
 
@@ -578,7 +577,7 @@ namespace Common.Graph
                     // plot additional vertical lines
                     for (int i = 0; i < additionalLines.AdditionalVerticalLines.Count; i++)
                     {
-                        tmpXPosition = xPlotLeft + (float)((Double)postAxisWidth * (additionalLines.AdditionalVerticalLines[i] - graphParameter.XMin) / xDataRange);
+                        tmpXPosition = xPlotLeft + (float)(postAxisWidth * (additionalLines.AdditionalVerticalLines[i] - graphParameter.XMin) / xDataRange);
                         graph.DrawLine(
                             additionalLines.AdditionalVerticalLinesPens[i],
                             tmpXPosition, yPlotTop, tmpXPosition, yPlotBottom);
@@ -587,7 +586,7 @@ namespace Common.Graph
                     // plot additional horizontal lines
                     for (int i = 0; i < additionalLines.AdditionalHorizontalLines.Count; i++)
                     {
-                        tmpYPosition = yPlotBottom - (float)((Double)postAxisHeight * (additionalLines.AdditionalHorizontalLines[i] - graphParameter.YMin) / yDataRange);
+                        tmpYPosition = yPlotBottom - (float)(postAxisHeight * (additionalLines.AdditionalHorizontalLines[i] - graphParameter.YMin) / yDataRange);
                         graph.DrawLine(
                             additionalLines.AdditionalHorizontalLinesPens[i],
                             xPlotLeft, tmpYPosition, xPlotRight, tmpYPosition);
@@ -605,10 +604,10 @@ namespace Common.Graph
                         Double y2Value = yData[j][i];
 
                         // get corrdinate for each pair of (x, y)
-                        float pos1 = xPlotLeft + (float)((((Double)(postAxisWidth) * (x1Value - graphParameter.XMin))) / xDataRange);
-                        float ypos1 = yPlotBottom - (float)((((Double)(postAxisHeight) * (y1Value - graphParameter.YMin))) / yDataRange);
-                        float pos2 = xPlotLeft + (float)((((Double)(postAxisWidth) * (x2Value - graphParameter.XMin))) / xDataRange);
-                        float ypos2 = yPlotBottom - (float)((((Double)(postAxisHeight) * (y2Value - graphParameter.YMin))) / yDataRange);
+                        float pos1 = xPlotLeft + (float)(postAxisWidth * (x1Value - graphParameter.XMin) / xDataRange);
+                        float ypos1 = yPlotBottom - (float)(postAxisHeight * (y1Value - graphParameter.YMin) / yDataRange);
+                        float pos2 = xPlotLeft + (float)(postAxisWidth * (x2Value - graphParameter.XMin) / xDataRange);
+                        float ypos2 = yPlotBottom - (float)(postAxisHeight * (y2Value - graphParameter.YMin) / yDataRange);
 
                         // plot a line between 
                         graph.DrawLine(chartPens[j], pos1, ypos1, pos2, ypos2);
@@ -751,7 +750,7 @@ namespace Common.Graph
                 float yPosResultNow = picture.Image.Height;
                 float xPosResultNow = 0;
 
-                float XscaleDist = (float)(((Double)postAxisWidth * graphParameter.XInterval) / xDataRange);
+                float XscaleDist = (float)(postAxisWidth * graphParameter.XInterval / xDataRange);
 
                 // plot bottom x axis
                 foreach (String curXScale in xAxisScaleList)
@@ -773,7 +772,7 @@ namespace Common.Graph
                 tmpYPosition = yPlotBottom - (yScaleSize.Height / 2);
 
                 // calculate scale distance
-                float YscaleDist = (float)(((Double)postAxisHeight * graphParameter.YInterval) / yDataRange);
+                float YscaleDist = (float)(postAxisHeight * graphParameter.YInterval / yDataRange);
 
                 // plot y axis on the left
 
@@ -796,7 +795,7 @@ namespace Common.Graph
                     // plot additional vertical lines
                     for (i = 0; i < additionalLines.AdditionalVerticalLines.Count; i++)
                     {
-                        tmpXPosition = xPlotLeft + (float)((Double)postAxisWidth * (additionalLines.AdditionalVerticalLines[i] - graphParameter.XMin) / xDataRange);
+                        tmpXPosition = xPlotLeft + (float)(postAxisWidth * (additionalLines.AdditionalVerticalLines[i] - graphParameter.XMin) / xDataRange);
                         graph.DrawLine(
                             additionalLines.AdditionalVerticalLinesPens[i],
                             tmpXPosition, yPlotTop, tmpXPosition, yPlotBottom);
@@ -805,7 +804,7 @@ namespace Common.Graph
                     // plot additional horizontal lines
                     for (i = 0; i < additionalLines.AdditionalHorizontalLines.Count; i++)
                     {
-                        tmpYPosition = yPlotBottom - (float)((Double)postAxisHeight * (additionalLines.AdditionalHorizontalLines[i] - graphParameter.YMin) / yDataRange);
+                        tmpYPosition = yPlotBottom - (float)(postAxisHeight * (additionalLines.AdditionalHorizontalLines[i] - graphParameter.YMin) / yDataRange);
                         graph.DrawLine(
                             additionalLines.AdditionalHorizontalLinesPens[i],
                             xPlotLeft, tmpYPosition, xPlotRight, tmpYPosition);
@@ -823,10 +822,10 @@ namespace Common.Graph
                         Double y2Value = yData[j][k];
 
                         // get corrdinate for each pair of (x, y)
-                        float pos1 = xPlotLeft + (float)((((Double)(postAxisWidth) * (x1Value - graphParameter.XMin))) / xDataRange);
-                        float ypos1 = yPlotBottom - (float)((((Double)(postAxisHeight) * (y1Value - graphParameter.YMin))) / yDataRange);
-                        float pos2 = xPlotLeft + (float)((((Double)(postAxisWidth) * (x2Value - graphParameter.XMin))) / xDataRange);
-                        float ypos2 = yPlotBottom - (float)((((Double)(postAxisHeight) * (y2Value - graphParameter.YMin))) / yDataRange);
+                        float pos1 = xPlotLeft + (float)(postAxisWidth * (x1Value - graphParameter.XMin) / xDataRange);
+                        float ypos1 = yPlotBottom - (float)(postAxisHeight * (y1Value - graphParameter.YMin) / yDataRange);
+                        float pos2 = xPlotLeft + (float)(postAxisWidth * (x2Value - graphParameter.XMin) / xDataRange);
+                        float ypos2 = yPlotBottom - (float)(postAxisHeight * (y2Value - graphParameter.YMin) / yDataRange);
 
                         // plot a line between 
                         graph.DrawLine(chartPens[j], pos1, ypos1, pos2, ypos2);
@@ -985,7 +984,7 @@ namespace Common.Graph
                 tmpYPosition = yPlotBottom - (yScaleSize.Height / 2);
 
                 // calculate scale distance
-                float YscaleDist = (float)(((Double)postAxisHeight * graphParameter.YInterval) / yDataRange);
+                float YscaleDist = (float)(postAxisHeight * graphParameter.YInterval / yDataRange);
 
                 // plot y axis on the left
 
@@ -1008,7 +1007,7 @@ namespace Common.Graph
                     // plot additional horizontal lines
                     for (int i = 0; i < additionalLines.AdditionalHorizontalLines.Count; i++)
                     {
-                        tmpYPosition = yPlotBottom - (float)((Double)postAxisHeight * (additionalLines.AdditionalHorizontalLines[i] - graphParameter.YMin) / yDataRange);
+                        tmpYPosition = yPlotBottom - (float)(postAxisHeight * (additionalLines.AdditionalHorizontalLines[i] - graphParameter.YMin) / yDataRange);
                         graph.DrawLine(
                             additionalLines.AdditionalHorizontalLinesPens[i],
                             xPlotLeft, tmpYPosition, xPlotRight, tmpYPosition);
@@ -1025,9 +1024,9 @@ namespace Common.Graph
 
                         // get corrdinate for each pair of (x, y)
                         float x1Pos = xPlotLeft + (float)((Double)XscaleDist * (i-1));
-                        float y1Pos = yPlotBottom - (float)((((Double)(postAxisHeight) * (y1Value - graphParameter.YMin))) / yDataRange);
+                        float y1Pos = yPlotBottom - (float)(postAxisHeight * (y1Value - graphParameter.YMin) / yDataRange);
                         float x2Pos = xPlotLeft + (float)((Double)XscaleDist * i);
-                        float y2Pos = yPlotBottom - (float)((((Double)(postAxisHeight) * (y2Value - graphParameter.YMin))) / yDataRange);
+                        float y2Pos = yPlotBottom - (float)(postAxisHeight * (y2Value - graphParameter.YMin) / yDataRange);
 
 
                         // plot a line between 
