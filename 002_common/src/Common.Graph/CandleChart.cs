@@ -67,14 +67,14 @@ namespace Common.Graph
 
 				List<string> xaxis = new List<string>();
 				string format = GraphParameter2.GetDateTimeFormat(graphParameter.XDataType);
-				int num = (data.Count + graphParameter.XIntervalDateTime - 2) / graphParameter.XIntervalDateTime + 1;
-				int result = 0;
+				int intervals = (data.Count + graphParameter.XIntervalDateTime - 2) / graphParameter.XIntervalDateTime + 1;
+				int actIntervals = 0;
 				for (int i = 0; i < data.Count; i += graphParameter.XIntervalDateTime)
 				{
 					xaxis.Add(data[i].GetDate().ToString(format));
-					result++;
+					actIntervals++;
 				}
-				if (!(result >= num)) xaxis.Add(data[data.Count - 1].GetDate().ToString(format));
+				if (!(actIntervals >= intervals)) xaxis.Add(data[data.Count - 1].GetDate().ToString(format));
 
 				#endregion
 
@@ -83,15 +83,15 @@ namespace Common.Graph
 				SizeF yAxisTitleSize = g.MeasureString(graphParameter.YAxisTitle, graphParameter.YAxisTitleFont);
 
 				List<string> yaxis = new List<string>();
-				num = (int)Math.Floor((graphParameter.YMax - graphParameter.YMin) / graphParameter.YInterval) + 1;
-				result = 0;
+				intervals = (int)Math.Floor((graphParameter.YMax - graphParameter.YMin) / graphParameter.YInterval) + 1;
+				actIntervals = 0;
 
 				for (double i = graphParameter.YMin; i < graphParameter.YMax; i += graphParameter.YInterval)
 				{
 					yaxis.Add(i.ToString(graphParameter.YAxisScaleFormat));
-					result++;
+					actIntervals++;
 				}
-				if (!(result >= num)) yaxis.Add(graphParameter.YMax.ToString(graphParameter.YAxisScaleFormat));
+				if (!(actIntervals >= intervals)) yaxis.Add(graphParameter.YMax.ToString(graphParameter.YAxisScaleFormat));
 
 
 
@@ -103,14 +103,14 @@ namespace Common.Graph
 
 
 
-				float axisXAxis = graphSize.Height + 1 + yAxisTitleSize.Height + 1 + ySize.Height / 2;
-				float axisXAxisWidth = ySize.Width + 1;
-				float axisXAxisHeight = picture.Image.Width - xSize.Width / 2;
+				float yPlotTop = graphSize.Height + 1 + yAxisTitleSize.Height + 1 + ySize.Height / 2;
+				float xPlotLeft = ySize.Width + 1;
+				float xPlotRight = picture.Image.Width - xSize.Width / 2;
 
 
-				g.DrawString(graphParameter.XAxisTitle, graphParameter.XAxisTitleFont,graphParameter.XAxisTitlePen.Brush,axisXAxisWidth+(axisXAxisHeight-axisXAxisWidth-xAxisTitleSize.Width)/2,picture.Image.Height-xSize.Height);
-				float axisYAxis = picture.Image.Height - xSize.Height - 1 - xSize.Height - 1 - ySize.Height / 2;
-				float axisYAxisHeight = axisYAxis - axisXAxis;
+				g.DrawString(graphParameter.XAxisTitle, graphParameter.XAxisTitleFont,graphParameter.XAxisTitlePen.Brush,xPlotLeft+(xPlotRight-xPlotLeft-xAxisTitleSize.Width)/2,picture.Image.Height-xSize.Height);
+				float yPlotBottom = picture.Image.Height - xSize.Height - 1 - xSize.Height - 1 - ySize.Height / 2;
+				float axisYAxisHeight = yPlotBottom - yPlotTop;
 
 				#endregion
 
@@ -121,13 +121,13 @@ namespace Common.Graph
 				int count = data.Count;
 				double axisYMax = graphParameter.YMax - graphParameter.YMin;
 
-				g.DrawLine(graphParameter.XAxisScalePen, axisXAxisWidth, axisXAxis, axisXAxisHeight, axisXAxis);
-				g.DrawLine(graphParameter.XAxisScalePen, axisXAxisWidth, axisYAxis, axisXAxisHeight, axisYAxis);
+				g.DrawLine(graphParameter.XAxisScalePen, xPlotLeft, yPlotTop, xPlotRight, yPlotTop);
+				g.DrawLine(graphParameter.XAxisScalePen, xPlotLeft, yPlotBottom, xPlotRight, yPlotBottom);
 
-				g.DrawLine(graphParameter.YAxisScalePen, axisXAxisWidth, axisXAxis, axisXAxisWidth, axisYAxis);
-				g.DrawLine(graphParameter.YAxisScalePen, axisXAxisHeight, axisXAxis, axisXAxisHeight, axisYAxis);
+				g.DrawLine(graphParameter.YAxisScalePen, xPlotLeft, yPlotTop, xPlotLeft, yPlotBottom);
+				g.DrawLine(graphParameter.YAxisScalePen, xPlotRight, yPlotTop, xPlotRight, yPlotBottom);
 
-				double realBodyWidth = (axisXAxisHeight - axisXAxisWidth - 2) / count;
+				double realBodyWidth = (xPlotRight - xPlotLeft - 2) / count;
 				if (realBodyWidth > REAL_BODY_WIDTH_MAX)
 				{
 					realBodyWidth = REAL_BODY_WIDTH_MAX;
@@ -138,13 +138,13 @@ namespace Common.Graph
 				}
 				double halfRealBodyWidth = realBodyWidth / 2;
 
-				float axisX = (float)(axisXAxisWidth + 1 + halfRealBodyWidth);
-				float axisY = axisYAxis +  ySize.Height / 2 + 1;
+				float axisX = (float)(xPlotLeft + 1 + halfRealBodyWidth);
+				float axisY = yPlotBottom +  ySize.Height / 2 + 1;
 
 				float nextX = 0;
-				float nextWidth = picture.Image.Height;
+				float nextY = picture.Image.Height;
 
-				float readlBodyWidth = (float)((axisXAxisHeight - axisXAxisWidth - 2) / count);
+				float candleSpacing = (float)((xPlotRight - xPlotLeft - 2) / count);
 
 
 				foreach (string s in xaxis)
@@ -157,28 +157,28 @@ namespace Common.Graph
 						g.DrawString(s, graphParameter.XAxisScaleFont, graphParameter.XAxisScalePen.Brush, axisX - size.Width / 2, axisY);
 						nextX = axisX + size.Width / 2 + 1;
 					}
-					g.DrawLine(graphParameter.XAxisScaleLinePen, axisX, axisXAxis, axisX, axisYAxis);
-					g.DrawLine(graphParameter.XAxisScalePen, axisX, axisXAxis, axisX, axisXAxis + graphParameter.AxisScaleLength);
-					g.DrawLine(graphParameter.XAxisScalePen, axisX, axisYAxis - graphParameter.AxisScaleLength, axisX, axisYAxis);
+					g.DrawLine(graphParameter.XAxisScaleLinePen, axisX, yPlotTop, axisX, yPlotBottom);
+					g.DrawLine(graphParameter.XAxisScalePen, axisX, yPlotTop, axisX, yPlotTop + graphParameter.AxisScaleLength);
+					g.DrawLine(graphParameter.XAxisScalePen, axisX, yPlotBottom - graphParameter.AxisScaleLength, axisX, yPlotBottom);
 
-					axisX = Math.Min(axisX + readlBodyWidth*graphParameter.XIntervalDateTime, (float)(axisXAxisWidth + 1 + halfRealBodyWidth) + readlBodyWidth*(count - 1));
+					axisX = Math.Min(axisX + candleSpacing*graphParameter.XIntervalDateTime, (float)(xPlotLeft + 1 + halfRealBodyWidth) + candleSpacing*(count - 1));
 				}
 
 				axisX = 0;
-				axisY = axisYAxis - ySize.Height / 2;
+				axisY = yPlotBottom - ySize.Height / 2;
 				float axisYInterval = (float)(axisYAxisHeight * graphParameter.YInterval / axisYMax);
 				foreach (string s in yaxis)
 				{
 					SizeF size = g.MeasureString(s, graphParameter.YAxisScaleFont);
 
-					if (nextWidth > axisY)
+					if (nextY > axisY)
 					{
 						g.DrawString(s, graphParameter.YAxisScaleFont, graphParameter.YAxisScalePen.Brush, axisX, axisY);
-						nextWidth = axisY - size.Height - 1;
+						nextY = axisY - size.Height - 1;
 					}
-					g.DrawLine(graphParameter.YAxisScaleLinePen, axisXAxisWidth, axisY + ySize.Height / 2, axisXAxisHeight, axisY + ySize.Height / 2);
-					g.DrawLine(graphParameter.YAxisScalePen, axisXAxisWidth, axisY + ySize.Height / 2, axisXAxisWidth+graphParameter.AxisScaleLength, axisY + ySize.Height / 2);
-					g.DrawLine(graphParameter.YAxisScalePen, axisXAxisHeight - graphParameter.AxisScaleLength, axisY + ySize.Height / 2, axisXAxisHeight, axisY + ySize.Height / 2);
+					g.DrawLine(graphParameter.YAxisScaleLinePen, xPlotLeft, axisY + ySize.Height / 2, xPlotRight, axisY + ySize.Height / 2);
+					g.DrawLine(graphParameter.YAxisScalePen, xPlotLeft, axisY + ySize.Height / 2, xPlotLeft+graphParameter.AxisScaleLength, axisY + ySize.Height / 2);
+					g.DrawLine(graphParameter.YAxisScalePen, xPlotRight - graphParameter.AxisScaleLength, axisY + ySize.Height / 2, xPlotRight, axisY + ySize.Height / 2);
 
 					axisY -= axisYInterval;
 				}
@@ -192,15 +192,15 @@ namespace Common.Graph
 				{
 					for (int i = 0; i < additionalLines.AdditionalVerticalLines.Count; i++)
 					{
-						axisX = axisXAxisWidth + (float)((axisXAxisHeight - axisXAxisWidth) * additionalLines.AdditionalVerticalLines[i] / count);
-						g.DrawLine(additionalLines.AdditionalVerticalLinesPens[i], axisX, axisXAxis
-							, axisX, axisYAxis);
+						axisX = xPlotLeft + (float)((xPlotRight - xPlotLeft) * additionalLines.AdditionalVerticalLines[i] / count);
+						g.DrawLine(additionalLines.AdditionalVerticalLinesPens[i], axisX, yPlotTop
+							, axisX, yPlotBottom);
 					}
 					for (int i = 0; i < additionalLines.AdditionalHorizontalLines.Count; i++)
 					{
-						axisY = (float)(axisYAxis - (axisYAxisHeight * (additionalLines.AdditionalHorizontalLines[i] - graphParameter.YMin) / axisYMax));
-						g.DrawLine(additionalLines.AdditionalHorizontalLinesPens[i], axisXAxisWidth, axisY
-							, axisXAxisHeight, axisY);
+						axisY = (float)(yPlotBottom - (axisYAxisHeight * (additionalLines.AdditionalHorizontalLines[i] - graphParameter.YMin) / axisYMax));
+						g.DrawLine(additionalLines.AdditionalHorizontalLinesPens[i], xPlotLeft, axisY
+							, xPlotRight, axisY);
 					}
 				}
 				
@@ -210,7 +210,7 @@ namespace Common.Graph
 
 				#region 株価表示
 
-				float candleX = (float)(axisXAxisWidth + 1 + halfRealBodyWidth);
+				float candleX = (float)(xPlotLeft + 1 + halfRealBodyWidth);
 				Pen positive = new Pen(positiveColor);
 				Pen negative = new Pen(negativeColor);
 				Pen white = new Pen(Color.White);
@@ -219,16 +219,16 @@ namespace Common.Graph
 				for (int i = 0; i < data.Count; i++)
 				{
 					if (!data[i].HaveValidPrices()) continue;
-					float lineX = candleX + readlBodyWidth * i;
+					float lineX = candleX + candleSpacing * i;
 
 
 					//高値と安値の線を書く。
 					
-					float lineLow = axisYAxis - (float)(axisYAxisHeight * (data[i].GetLowPrice() - graphParameter.YMin) / axisYMax);
-					float lineHigh = axisYAxis - (float)(axisYAxisHeight * (data[i].GetHighPrice() - graphParameter.YMin) / axisYMax);
+					float lineLow = yPlotBottom - (float)(axisYAxisHeight * (data[i].GetLowPrice() - graphParameter.YMin) / axisYMax);
+					float lineHigh = yPlotBottom - (float)(axisYAxisHeight * (data[i].GetHighPrice() - graphParameter.YMin) / axisYMax);
 					
-					float realBoard = 0;
-					float realBody = 0;
+					float realBodyTop = 0;
+					float realBodyBottom = 0;
 
 					Pen penLine = null;
 					Pen penBody = null;
@@ -236,8 +236,8 @@ namespace Common.Graph
 					//始値が終値よりも安い。
 					if (data[i].GetOpeningPrice() <= data[i].GetClosingPrice())
 					{
-						realBoard = axisYAxis - (float)(axisYAxisHeight * (data[i].GetClosingPrice() - graphParameter.YMin) / axisYMax);
-						realBody = axisYAxis - (float)(axisYAxisHeight * (data[i].GetOpeningPrice() - graphParameter.YMin) / axisYMax);
+						realBodyTop = yPlotBottom - (float)(axisYAxisHeight * (data[i].GetClosingPrice() - graphParameter.YMin) / axisYMax);
+						realBodyBottom = yPlotBottom - (float)(axisYAxisHeight * (data[i].GetOpeningPrice() - graphParameter.YMin) / axisYMax);
 
 						if (positiveColor == Color.White)
 						{
@@ -253,8 +253,8 @@ namespace Common.Graph
 					//始値よりも終値の方が安い。
 					else
 					{
-						realBoard = axisYAxis - (float)(axisYAxisHeight * (data[i].GetOpeningPrice() - graphParameter.YMin) / axisYMax);
-						realBody = axisYAxis - (float)(axisYAxisHeight * (data[i].GetClosingPrice() - graphParameter.YMin) / axisYMax);
+						realBodyTop = yPlotBottom - (float)(axisYAxisHeight * (data[i].GetOpeningPrice() - graphParameter.YMin) / axisYMax);
+						realBodyBottom = yPlotBottom - (float)(axisYAxisHeight * (data[i].GetClosingPrice() - graphParameter.YMin) / axisYMax);
 
 						if (negativeColor == Color.White)
 						{
@@ -271,9 +271,9 @@ namespace Common.Graph
 
 
 					float rectangleX = (float)(lineX - halfRealBodyWidth);
-					float rectangleY = realBoard;
+					float rectangleY = realBodyTop;
 					float rectangleWidth = (float)realBodyWidth;
-					float rectangleHeight = realBody - realBoard;
+					float rectangleHeight = realBodyBottom - realBodyTop;
 
 					g.DrawLine(penLine, lineX, lineLow, lineX, lineHigh);
 					//始値と終値が等しい。
