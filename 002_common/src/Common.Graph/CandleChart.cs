@@ -74,7 +74,7 @@ namespace Common.Graph
 					xaxis.Add(data[i].GetDate().ToString(format));
 					actIntervals++;
 				}
-				if (!(actIntervals >= intervals)) xaxis.Add(data[data.Count - 1].GetDate().ToString(format));
+				if (actIntervals < intervals) xaxis.Add(data[data.Count - 1].GetDate().ToString(format));
 
 				#endregion
 
@@ -91,7 +91,7 @@ namespace Common.Graph
 					yaxis.Add(i.ToString(graphParameter.YAxisScaleFormat));
 					actIntervals++;
 				}
-				if (!(actIntervals >= intervals)) yaxis.Add(graphParameter.YMax.ToString(graphParameter.YAxisScaleFormat));
+				if (actIntervals < intervals) yaxis.Add(graphParameter.YMax.ToString(graphParameter.YAxisScaleFormat));
 
 
 
@@ -188,7 +188,7 @@ namespace Common.Graph
 				#region AdditionalLines
 
 				/*	縦の目盛り線	*/
-				if (!(additionalLines == null))
+				if (additionalLines != null)
 				{
 					for (int i = 0; i < additionalLines.AdditionalVerticalLines.Count; i++)
 					{
@@ -213,7 +213,6 @@ namespace Common.Graph
 				float candleX = (float)(xPlotLeft + 1 + halfRealBodyWidth);
 				Pen positive = new Pen(positiveColor);
 				Pen negative = new Pen(negativeColor);
-				Pen white = new Pen(Color.White);
 				Pen black = new Pen(Color.Black);
 
 				for (int i = 0; i < data.Count; i++)
@@ -292,7 +291,6 @@ namespace Common.Graph
 				}
 				positive.Dispose();
 				negative.Dispose();
-				white.Dispose();
 				black.Dispose();
 
 				#endregion
@@ -366,7 +364,7 @@ namespace Common.Graph
 
 
 
-			if (!(data.Count > 10))
+			if (data.Count <= 10)
 			{
 				interval = 1;
 				return true;
