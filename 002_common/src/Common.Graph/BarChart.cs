@@ -29,16 +29,16 @@ namespace Common.Graph
         /// Plot bar chart.
         /// </summary>
         /// <param name="picture">Picture box</param>
-        /// <param name="barUniyList">Series of data list</param>
+        /// <param name="barUnitList">Series of data list</param>
         /// <param name="chartPens">Series of display pen objects</param>
         /// <param name="graphParameter">Series of graph drawing object</param>
         /// <param name="additionalLines">Additional horizontal lines</param>
         /// <returns>If true, this function is successful</returns>
-        public bool PlotBarChart(PictureBox picture, List<BarUnit> barUniyList, List<Pen> chartPens, GraphParameter3 graphParameter, AdditionalLines additionalLines)
+        public bool PlotBarChart(PictureBox picture, List<BarUnit> barUnitList, List<Pen> chartPens, GraphParameter3 graphParameter, AdditionalLines additionalLines)
         {
             if (picture == null) return false;
-            if (barUniyList == null || barUniyList.Count < 1) return false;
-            if (chartPens == null || chartPens.Count < barUniyList.Count) return false;
+            if (barUnitList == null || barUnitList.Count < 1) return false;
+            if (chartPens == null || chartPens.Count < barUnitList.Count) return false;
             if (graphParameter == null) return false;
 
             Graphics graphics = null;
@@ -65,7 +65,7 @@ namespace Common.Graph
                 SizeF yCaptionSize = graphics.MeasureString(graphParameter.YAxisTitle, graphParameter.YAxisTitleFont);
 
                 List<string> xScaleList = new List<string>();
-                foreach (BarUnit unit in barUniyList)
+                foreach (BarUnit unit in barUnitList)
                 {
                     xScaleList.Add(unit.Name);
                 }
@@ -163,53 +163,53 @@ namespace Common.Graph
                     + 2.0f
                     + BAR_CHART_SPACING
                     + BAR_WIDTH / 2.0f;
-                for (int val = 0; val < barUniyList.Count; val++)
+                for (int i = 0; i < barUnitList.Count; i++)
                 {
                     float yTop = yPlotBottom - (float)(yPostH
-                        * (barUniyList[val].UpperValue - graphParameter.YMin) / valueScaleW);
+                        * (barUnitList[i].UpperValue - graphParameter.YMin) / valueScaleW);
                     float yCenter = yPlotBottom - (float)(yPostH
-                        * (barUniyList[val].CenterValue - graphParameter.YMin) / valueScaleW);
+                        * (barUnitList[i].CenterValue - graphParameter.YMin) / valueScaleW);
 
                     float yBottom = yPlotBottom - (float)(yPostH
-                        * (barUniyList[val].LowerValue - graphParameter.YMin) / valueScaleW);
+                        * (barUnitList[i].LowerValue - graphParameter.YMin) / valueScaleW);
 
-                    graphics.DrawLine(chartPens[val], currentX, yTop, currentX, yBottom);
-                    graphics.DrawLine(chartPens[val], currentX - BAR_WIDTH / 2, yTop, currentX + BAR_WIDTH / 2, yTop);
-                    graphics.DrawLine(chartPens[val], currentX - BAR_WIDTH / 2, yCenter, currentX + BAR_WIDTH / 2, yCenter);
-                    graphics.DrawLine(chartPens[val], currentX - BAR_WIDTH / 2, yBottom, currentX + BAR_WIDTH / 2, yBottom);
+                    graphics.DrawLine(chartPens[i], currentX, yTop, currentX, yBottom);
+                    graphics.DrawLine(chartPens[i], currentX - BAR_WIDTH / 2, yTop, currentX + BAR_WIDTH / 2, yTop);
+                    graphics.DrawLine(chartPens[i], currentX - BAR_WIDTH / 2, yCenter, currentX + BAR_WIDTH / 2, yCenter);
+                    graphics.DrawLine(chartPens[i], currentX - BAR_WIDTH / 2, yBottom, currentX + BAR_WIDTH / 2, yBottom);
 
                     float scaleLeftX = currentX + BAR_WIDTH / 2 + 2.0f;
 
-                    string valText = barUniyList[val].UpperValue.ToString(graphParameter.YAxisScaleFormat);
+                    string valText = barUnitList[i].UpperValue.ToString(graphParameter.YAxisScaleFormat);
                     SizeF valStringSize = graphics.MeasureString(valText, graphParameter.YAxisScaleFont);
                     graphics.DrawString(valText, graphParameter.YAxisScaleFont,
-                        chartPens[val].Brush,
+                        chartPens[i].Brush,
                         scaleLeftX, yTop - valStringSize.Height / 2);
 
                     float xScaleWidth = valStringSize.Width + BAR_WIDTH / 2 + 2.0f;
 
-                    valText = barUniyList[val].CenterValue.ToString(graphParameter.YAxisScaleFormat);
+                    valText = barUnitList[i].CenterValue.ToString(graphParameter.YAxisScaleFormat);
                     valStringSize = graphics.MeasureString(valText, graphParameter.YAxisScaleFont);
                     graphics.DrawString(valText, graphParameter.YAxisScaleFont,
-                        chartPens[val].Brush,
+                        chartPens[i].Brush,
                         scaleLeftX, yCenter - valStringSize.Height / 2);
                     if (xScaleWidth < valStringSize.Width + BAR_WIDTH / 2 + 2.0f)
                     {
                         xScaleWidth = valStringSize.Width + BAR_WIDTH / 2 + 2.0f;
                     }
 
-                    valText = barUniyList[val].LowerValue.ToString(graphParameter.YAxisScaleFormat);
+                    valText = barUnitList[i].LowerValue.ToString(graphParameter.YAxisScaleFormat);
                     valStringSize = graphics.MeasureString(valText, graphParameter.YAxisScaleFont);
                     graphics.DrawString(valText, graphParameter.YAxisScaleFont,
-                        chartPens[val].Brush,
+                        chartPens[i].Brush,
                         scaleLeftX, yBottom - valStringSize.Height / 2);
                     if (xScaleWidth < valStringSize.Width + BAR_WIDTH / 2 + 2.0f)
                     {
                         xScaleWidth = valStringSize.Width + BAR_WIDTH / 2 + 2.0f;
                     }
 
-                    barLabelSize = graphics.MeasureString(xScaleList[val], graphParameter.XAxisScaleFont);
-                    graphics.DrawString(xScaleList[val], graphParameter.XAxisScaleFont,
+                    barLabelSize = graphics.MeasureString(xScaleList[i], graphParameter.XAxisScaleFont);
+                    graphics.DrawString(xScaleList[i], graphParameter.XAxisScaleFont,
                         graphParameter.XAxisScalePen.Brush,
                         currentX, yPlotBottom + 2.0f);
                     if (xScaleWidth < barLabelSize.Width)
