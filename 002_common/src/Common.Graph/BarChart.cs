@@ -100,7 +100,6 @@ namespace Common.Graph
 
                 //Show region.
                 float yPlotBottom = picture.Image.Height - PICTURE_BOX_MARGIN - xCaptionSize.Height - 1.0f - xScaleSize.Height - 1.0f;
-                float xPostW = xPlotRight - xPlotLeft;
                 float yPostH = yPlotBottom - yPlotTop;
 
                 double valueScaleW = graphParameter.YMax - graphParameter.YMin;
@@ -113,7 +112,6 @@ namespace Common.Graph
 
                 //Draw y axis scale.
                 float valuePosition = 0.0f;
-                float yAxisScalePosition = 0.0f;
                 float yAxisScaleShiftY = yPlotBottom - yScaleSize.Height / 2.0f;
                 float paintedYScaleTop = picture.Image.Height;
                 float yScaleShiftY = (float)(yPostH * graphParameter.YInterval / valueScaleW);
@@ -141,7 +139,6 @@ namespace Common.Graph
                 //Drawn additional horizontal lines.
                 if (additionalLines != null)
                 {
-                    valuePosition = 0.0f;
                     for (int i = 0; i < additionalLines.AdditionalHorizontalLines.Count; i++)
                     {
                         yAxisScaleShiftY = yPlotBottom - (float)(yPostH * (additionalLines.AdditionalHorizontalLines[i] - graphParameter.YMin) / valueScaleW);
@@ -158,7 +155,6 @@ namespace Common.Graph
                 }
 
                 //Drawing bar chart.
-                SizeF barLabelSize = graphics.MeasureString(xScaleList[0], graphParameter.XAxisScaleFont);
                 float currentX = xPlotLeft
                     + 2.0f
                     + BAR_CHART_SPACING
@@ -208,7 +204,7 @@ namespace Common.Graph
                         xScaleWidth = valStringSize.Width + BAR_WIDTH / 2 + 2.0f;
                     }
 
-                    barLabelSize = graphics.MeasureString(xScaleList[i], graphParameter.XAxisScaleFont);
+                    SizeF barLabelSize = graphics.MeasureString(xScaleList[i], graphParameter.XAxisScaleFont);
                     graphics.DrawString(xScaleList[i], graphParameter.XAxisScaleFont,
                         graphParameter.XAxisScalePen.Brush,
                         currentX, yPlotBottom + 2.0f);
@@ -221,7 +217,7 @@ namespace Common.Graph
             }
             catch (Exception e)
             {
-                System.Diagnostics.Debug.WriteLine(ToString() + ".PlotBottomXAxisChart() ");
+                System.Diagnostics.Debug.WriteLine(ToString() + ".PlotBarChart() ");
                 System.Diagnostics.Debug.WriteLine(e.Message);
                 return false;
             }
