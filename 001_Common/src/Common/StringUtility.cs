@@ -178,7 +178,7 @@ namespace Common.Utilitys
          */
         public static String GetRandomString(int size)
         {
-            char[] x = "0123456789abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ".ToCharArray();
+            char[] chars = "0123456789abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ".ToCharArray();
             //指定したサイズの文字列を生成
             if (size < 1) {
                 return "";
@@ -186,7 +186,7 @@ namespace Common.Utilitys
 
             char[] result = new char[size];
             for (int i = 0; i < size; i++) {
-                result[i] = x[NextIndex(x.Length)];
+                result[i] = chars[NextIndex(chars.Length)];
             }
 
             return new String(result);
@@ -200,7 +200,7 @@ namespace Common.Utilitys
          */
         public static String GetSimpleRandomString(int size)
         {
-            char[] x = "0123456789abcdefghijklmnopqrstuvwxyz".ToCharArray();
+            char[] chars = "0123456789abcdefghijklmnopqrstuvwxyz".ToCharArray();
             //指定したサイズの文字列を生成
             if (size < 1)
             {
@@ -209,7 +209,7 @@ namespace Common.Utilitys
 
             char[] result = new char[size];
             for (int i = 0; i < size; i++) {
-                result[i] = x[NextIndex(x.Length)];
+                result[i] = chars[NextIndex(chars.Length)];
             }
 
             return new String(result);
